@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Pendolo : MonoBehaviour
+{
+	public Vector3 speed;
+	public float angolo = 0.2f;
+
+	public virtual void Update ()
+	{
+		// The sine is written straight into a quaternion component, not an Euler angle, so angolo
+		// is a raw component size; Unity normalizes the quaternion on assignment, which keeps the
+		// result a valid rotation.
+		var deltaZ = Mathf.Sin(Time.time* speed.x) * angolo;
+		var rotX = transform.localRotation;
+		rotX.x = deltaZ;		
+		transform.localRotation = rotX;
+		
+		var deltaX = Mathf.Sin(Time.time* speed.y) * angolo;
+		var rotY = transform.localRotation;
+		rotY.y = deltaX;		
+		transform.localRotation = rotY;
+		
+		var deltaY = Mathf.Sin(Time.time* speed.z) * angolo;
+		var rotZ = transform.localRotation;
+		rotZ.z = deltaY;		
+		transform.localRotation = rotZ;
+	}
+}
