@@ -13,6 +13,9 @@ public static partial class Livelli
 	{
 		Engine.RegistraLivello(Boot, CostruisciBoot);
 		Engine.RegistraLivello("MenuHome", CostruisciMenuHome);
+		Engine.RegistraLivello("MenuPlay", CostruisciMenuPlay);
+		Engine.RegistraLivello("MenuTournament", CostruisciMenuTournament);
+		Engine.RegistraLivello("MenuFreePlay", CostruisciMenuFreePlay);
 	}
 
 	// Helpers that stand for a scene file's objects.
@@ -63,6 +66,22 @@ public static partial class Livelli
 		foreach (var livello in new[] { "MenuPlay", "MenuTournament", "MenuFreePlay" })
 			Pulsante("Pulsante" + livello);
 		Pulsante("PulsanteEsci");
+		Telecamera();
+		var pulsante3D = Oggetto("Pulsante3D");
+		pulsante3D.AddComponent<BoxCollider>();
+		pulsante3D.AddComponent<Renderer>();
+		var p = pulsante3D.AddComponent<PulsanteNONGui>();
+		p.pulsanteGrafico = true;
+		p.materialHover = new Material("Hover");
+		p.livello = "MenuPlay";
+	}
+
+	/// <summary>The main camera, orthographic, looking along +z from z -10.</summary>
+	public static Camera Telecamera()
+	{
+		var g = Oggetto("Main Camera", tag: "MainCamera");
+		g.transform.position = new Vector3(0, 0, -10);
+		return g.AddComponent<Camera>();
 	}
 
 	public static PulsanteUI Pulsante(string nome, GameObject genitore = null)

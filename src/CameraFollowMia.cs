@@ -13,7 +13,7 @@ public class CameraFollowMia : MonoBehaviour
 	
 	public virtual void LateUpdate ()
 	{
-		// The x coordinate is copied into all three local axes.
-		this.transform.localPosition = new Vector3(this.target.position.x,this.target.position.x,this.transform.position.x);
+		// Follows the target's x and y and keeps the camera's own z.
+		this.transform.localPosition = new Vector3(this.target.position.x,this.target.position.y,this.transform.localPosition.z);
 	}
 }

@@ -190,7 +190,7 @@ public class ControllerLivello : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("PosizioneIniziale2")) {
 			posIniziale2 = GameObject.FindGameObjectWithTag("PosizioneIniziale2").GetComponent(typeof(Transform)) as Transform;
 			giocatori[1].gameObject.transform.position = posIniziale2.position;
-			giocatori[1].pinza.transform.position = new Vector3(posIniziale2.position.x, giocatori[0].pinza.transform.position.y, posIniziale2.position.z);
+			giocatori[1].pinza.transform.position = new Vector3(posIniziale2.position.x, giocatori[1].pinza.transform.position.y, posIniziale2.position.z);
 		}
 		
 		//Associazione controller
@@ -293,7 +293,7 @@ public class ControllerLivello : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		iTween.ScaleTo(conta[3], iTween.Hash("y", 0, "time", 0.25f));
 		yield return new WaitForSeconds(0.5f);
-		conta[2].SetActive(false);
+		conta[3].SetActive(false);
 		
 		//Tournament
 		if(tournament && controller.round == -1) {

@@ -21,6 +21,15 @@ public static class Gioco
 		return Controller();
 	}
 
+	/// <summary>Boots, waits for MenuHome as a player does, then goes to the level.</summary>
+	public static Controller Menu(string livello, string prefs = null, Action prima = null)
+	{
+		var c = Avvia(prefs, prima);
+		Engine.Secondi(1.1f);
+		if (livello != "MenuHome") Vai(livello);
+		return c;
+	}
+
 	public static Controller Controller() => GameObject.FindGameObjectWithTag("Controller").GetComponent<Controller>();
 
 	public static T Trova<T>(string nome) where T : Component => GameObject.Find(nome).GetComponent<T>();
