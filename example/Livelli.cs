@@ -16,6 +16,7 @@ public static partial class Livelli
 		Engine.RegistraLivello("MenuPlay", CostruisciMenuPlay);
 		Engine.RegistraLivello("MenuTournament", CostruisciMenuTournament);
 		Engine.RegistraLivello("MenuFreePlay", CostruisciMenuFreePlay);
+		Engine.RegistraLivello("Prova", CostruisciProva);
 	}
 
 	// Helpers that stand for a scene file's objects.
@@ -23,7 +24,13 @@ public static partial class Livelli
 	{
 		var g = new GameObject(nome);
 		if (tag != null) g.tag = tag;
-		if (genitore != null) g.transform.parent = genitore.transform;
+		if (genitore != null)
+		{
+			g.transform.parent = genitore.transform;
+			g.transform.localPosition = Vector3.zero;
+			g.transform.localRotation = Quaternion.identity;
+			g.transform.localScale = Vector3.one;
+		}
 		if (!attivo) g.SetActive(false);
 		return g;
 	}

@@ -246,7 +246,9 @@ public class Controller : MonoBehaviour
 		if (Application.loadedLevelName == "MenuTournament")
 		{
 			// A player still on round -2 goes to the match scene as the tutorial instead of the
-			// tournament menu.
+			// tournament menu; it is a tournament match too, so PassaParametri sets up the tutorial.
+			tournament = true;
+			freePlay = false;
 			if (round == -2)
 				Application.LoadLevel("Prova");
 			else

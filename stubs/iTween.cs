@@ -26,10 +26,11 @@ public class iTween : MonoBehaviour
 	static float F(Hashtable h, string k, float predefinito) => h.ContainsKey(k) ? Convert.ToSingle(h[k]) : predefinito;
 	static bool B(Hashtable h, string k) => h.ContainsKey(k) && Convert.ToBoolean(h[k]);
 
-	// A new tween of a kind replaces the one of that kind already running on the object.
+	// A new move, scale or rotation replaces the one of that kind running on the object; value tweens
+	// each drive their own method, so they run side by side.
 	static iTween Nuovo(GameObject go, Tipo tipo, Hashtable h)
 	{
-		foreach (var vecchio in go.GetComponents<iTween>().Where(t => t.tipo == tipo)) Destroy(vecchio);
+		foreach (var vecchio in go.GetComponents<iTween>().Where(t => t.tipo == tipo && tipo != Tipo.Value)) Destroy(vecchio);
 		var t = go.AddComponent<iTween>();
 		t.tipo = tipo;
 		t.durata = F(h, "time", 1);

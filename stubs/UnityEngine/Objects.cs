@@ -138,6 +138,7 @@ namespace UnityEngine
 
 		public void SampleAnimation(AnimationClip clip, float tempo) { }
 
+		public static GameObject[] FindObjectsOfTypeAll() => Engine.oggetti.ToArray();
 		public static GameObject Find(string nome) => Engine.Attivi().FirstOrDefault(g => g.name == nome);
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.Attivi().FirstOrDefault(g => g.tag == tag);
 		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);

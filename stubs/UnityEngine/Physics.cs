@@ -45,6 +45,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float mass = 1;
+		public float drag;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public void AddForce(Vector3 forza) { if (!isKinematic) velocity += forza / mass * Time.fixedDeltaTime; }
@@ -79,7 +80,16 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		static HashSet<(Collider, Collider)> contatti = new HashSet<(Collider, Collider)>();
 
-		internal static void Reimposta() => contatti.Clear();
+		static HashSet<(int, int)> ignorati = new HashSet<(int, int)>();
+
+		internal static void Reimposta() { contatti.Clear(); ignorati.Clear(); }
+
+		/// <summary>The project's layer collision matrix: these two layers neither touch nor trigger.</summary>
+		public static void IgnoreLayerCollision(int a, int b, bool ignora = true)
+		{
+			if (ignora) { ignorati.Add((a, b)); ignorati.Add((b, a)); }
+			else { ignorati.Remove((a, b)); ignorati.Remove((b, a)); }
+		}
 
 		static List<Collider> Attivi() => Engine.Attivi().SelectMany(g => g.componenti.OfType<Collider>()).Where(c => c.enabled && !c.distrutto).ToList();
 
@@ -89,6 +99,7 @@ namespace UnityEngine
 			foreach (var r in corpi)
 			{
 				if (r.useGravity) r.velocity += gravity * dt;
+				r.velocity *= Mathf.Clamp01(1 - r.drag * dt);
 				r.transform.position += r.velocity * dt;
 			}
 			var lista = Attivi();
@@ -97,7 +108,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < lista.Count; j++)
 				{
 					Collider a = lista[i], b = lista[j];
-					if (a.gameObject == b.gameObject) continue;
+					if (a.gameObject == b.gameObject || ignorati.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					var ra = a.attachedRigidbody; var rb = b.attachedRigidbody;
 					if (ra != null && ra == rb) continue;
 					if (!a.bounds.Intersects(b.bounds)) continue;
