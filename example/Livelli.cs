@@ -81,6 +81,7 @@ public static partial class Livelli
 		p.pulsanteGrafico = true;
 		p.materialHover = new Material("Hover");
 		p.livello = "MenuPlay";
+		CostruisciEffettiMenu();
 	}
 
 	/// <summary>The main camera, orthographic, looking along +z from z -10.</summary>

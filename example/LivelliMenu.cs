@@ -47,6 +47,9 @@ public static partial class Livelli
 
 		var shop = Oggetto("Shop").AddComponent<GestoreShop>();
 		shop.layout = Oggetto("LayoutShop", attivo: false);
+		var comparsa = shop.layout.AddComponent<ComparsaIngrandisci>();
+		comparsa.x = comparsa.y = true;
+		comparsa.tempo = 0.3f;
 		shop.menuCompraCappelli = Oggetto("MenuCompraCappelli", attivo: false);
 		shop.menuCompraCorpi = Oggetto("MenuCompraCorpi", attivo: false);
 		shop.menuPochiSoldi = Oggetto("MenuPochiSoldi", attivo: false);

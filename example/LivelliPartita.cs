@@ -94,6 +94,7 @@ public static partial class Livelli
 		p.lanciatore = Oggetto("Lanciatore", p.mesh);
 		p.lanciatore.transform.localPosition = new Vector3(0, 0, 0.8f);
 		p.direzioneObj = Oggetto("Direzione", g);
+		Oggetto("Etichetta", p.mesh).AddComponent<FissaRotazione>();
 		p.ombra = Oggetto("Ombra", g);
 		p.ombraProiettore = Oggetto("OmbraProiettore", g);
 		p.ghiaccio = Oggetto("Ghiaccio", g, attivo: false);
@@ -249,6 +250,10 @@ public static partial class Livelli
 			c.controllerLivello = l; c.giocatori = new GameObject[2]; c.centro = centro;
 			c.sizeIniziale = 5; c.sizeMax = 9; c.modificatore = 4;
 		});
+		Con<CameraY>(camera.gameObject, y => { y.centro = centro; y.moltiplicatore = 2; });
+		var sfondo = In("Sfondo", new Vector3(0, 0, 20));
+		Con<CameraFollowMia>(sfondo, f => f.target = puntatore.transform);
+		CostruisciArene(l.mondo, puntatore.gameObject);
 	}
 
 	// The tutorial's five steps: the red cross to reach, the target to shoot, the shots to dodge, the

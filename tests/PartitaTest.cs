@@ -6,7 +6,7 @@ using Xunit;
 // Jobs 12 to 19: the match level "Prova", entered from the menus as a player does.
 public class PartitaTest
 {
-	public static ControllerLivello Partita(bool cpu = true, float skill = 0, int round = -1, bool tournament = false, System.Action<Controller> prima = null)
+	public static ControllerLivello Partita(bool cpu = true, float skill = 0, int round = -1, bool tournament = false, System.Action<Controller> prima = null, int mondo = 0)
 	{
 		var c = Gioco.Menu("MenuHome");
 		c.round = round;
@@ -18,6 +18,7 @@ public class PartitaTest
 			f.cpuToggle.isOn = cpu;
 			f.CambiaGiocatore();
 			c.difficoltaFreePlay = skill;
+			c.mondoFreePlay = mondo;
 		}
 		prima?.Invoke(c);
 		Application.LoadLevel("Prova");

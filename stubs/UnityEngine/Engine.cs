@@ -177,12 +177,14 @@ namespace UnityEngine
 		internal static void Risveglia(IEnumerable<GameObject> lista)
 		{
 			foreach (var g in lista.ToList())
-				foreach (var b in g.componenti.OfType<Behaviour>().ToList())
-				{
-					if (!g.activeInHierarchy || b.distrutto) break;
-					if (!b.svegliato) { b.svegliato = true; Chiama(b, "Awake"); }
-					if (b.enabled && g.activeInHierarchy) Chiama(b, "OnEnable");
-				}
+				foreach (var b in g.componenti.OfType<Behaviour>().ToList()) Sveglia(b);
+		}
+
+		internal static void Sveglia(Behaviour b)
+		{
+			if (!b.gameObject.activeInHierarchy || b.distrutto) return;
+			if (!b.svegliato) { b.svegliato = true; Chiama(b, "Awake"); }
+			if (b.enabled && b.gameObject.activeInHierarchy) Chiama(b, "OnEnable");
 		}
 
 		static readonly Dictionary<(Type, string), MethodInfo> metodi = new Dictionary<(Type, string), MethodInfo>();

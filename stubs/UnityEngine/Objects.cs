@@ -101,7 +101,7 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(tipo);
 			Aggancia(c);
-			if (!Engine.costruendo && activeInHierarchy) Engine.Risveglia(new[] { this });
+			if (!Engine.costruendo && c is Behaviour b) Engine.Sveglia(b);
 			return c;
 		}
 
