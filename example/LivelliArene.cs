@@ -40,7 +40,7 @@ public static partial class Livelli
 		Con<Rigidbody>(carrello, r => r.useGravity = false);
 		Con<MineKart>(carrello, m => { m.velocita = 4; m.inizio = inizio; m.potenza = 10; });
 		Scatola("Gira", new Vector3(8, 3, 0), new Vector3(2, 2, 0.2f), true, "Gira", mondi[2]);
-		Scatola("FinePercorso", new Vector3(8, -4, 0), new Vector3(2, 0.2f, 2), true, "FinePercorso", mondi[2]);
+		Scatola("FinePercorso", new Vector3(8, -4, 2), new Vector3(2, 0.2f, 6), true, "FinePercorso", mondi[2]);
 
 		// Torre: the catapult drops a boulder from a random spot.
 		var catapulta = In("Catapulta", new Vector3(0, 8, 0), mondi[3]);
@@ -78,7 +78,7 @@ public static partial class Livelli
 		Con<Zattera>(zattera, z => { z.mare = mare; z.mareContainer = contenitore; z.costa = Oggetto("Costa", mondi[5]); z.tempo1 = 12; z.tempo2 = 8; });
 		var schizzo = In("Schizzo", new Vector3(0, -100, 0), mondi[5]);
 		schizzo.AddComponent<ParticleSystem>();
-		Con<Acqua>(Scatola("Acqua", new Vector3(-8, -0.5f, 0), new Vector3(3, 1, 3), true, "Acqua", mondi[5]), a => a.splash = schizzo);
+		Con<Acqua>(Scatola("Acqua", new Vector3(-8, 0, 0), new Vector3(3, 1, 3), true, "Acqua", mondi[5]), a => a.splash = schizzo);
 
 		// Soggiorno: a swinging lamp.
 		Con<Pendolo>(In("Lampadario", new Vector3(0, 6, 0), mondi[6]), p => p.speed = new Vector3(1, 0, 2));
@@ -86,7 +86,7 @@ public static partial class Livelli
 		// Dojo: the shuriken crosses the arena from one of four spots until it breaks on a wall.
 		var shuriken = Scatola("Shuriken", Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f), false, "Shuriken", mondi[7], attivo: false);
 		var mini = Con<MiniShuriken>(shuriken, m => m.velocita = 6);
-		Con<Shuriken>(Oggetto("Lanciatore", mondi[7]), s =>
+		Con<Shuriken>(Oggetto("LanciaShuriken", mondi[7]), s =>
 		{
 			s.shuriken = shuriken; s.miniShuriken = mini; s.delay = 2;
 			s.posIniziali = Posti("Partenza", new Vector3(8, 0.5f, 8), new Vector3(4, 0.5f, 8), new Vector3(-8, 0.5f, 8), new Vector3(-4, 0.5f, 8));

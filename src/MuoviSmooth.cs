@@ -9,24 +9,14 @@ public class MuoviSmooth : MonoBehaviour
 
 	public float velocita = 1;
 
-	float yIniziale;
-
-	float gradi;
-
 	/// <summary>
-	/// The swing is around the height the object has when enabled, so it follows each raise or drop.
+	/// Adds only this frame's change of the sine, so the sway follows the object wherever a raise or a
+	/// drop leaves it.
 	/// </summary>
-	public virtual void OnEnable()
-	{
-		yIniziale = transform.localPosition.y;
-		gradi = 0;
-	}
-
 	public virtual void Update()
 	{
-		gradi += Time.deltaTime * velocita;
 		Vector3 posizione = transform.localPosition;
-		posizione.y = yIniziale + Mathf.Sin(gradi) * ampiezza;
+		posizione.y += (Mathf.Sin(Time.time * velocita) - Mathf.Sin((Time.time - Time.deltaTime) * velocita)) * ampiezza;
 		transform.localPosition = posizione;
 	}
 }

@@ -14,6 +14,7 @@ public static class Gioco
 	{
 		Engine.Reimposta();
 		PlayerPrefs.percorso = prefs ?? NuovoFilePrefs();
+		UnityEngine.Random.seed = 7;
 		Livelli.Registra();
 		prima?.Invoke();
 		Engine.Avvia();

@@ -138,7 +138,6 @@ namespace UnityEngine
 
 		public void SampleAnimation(AnimationClip clip, float tempo) { }
 
-		public static GameObject[] FindObjectsOfTypeAll() => Engine.oggetti.ToArray();
 		public static GameObject Find(string nome) => Engine.Attivi().FirstOrDefault(g => g.name == nome);
 		public static GameObject FindGameObjectWithTag(string tag) => Engine.Attivi().FirstOrDefault(g => g.tag == tag);
 		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
@@ -150,6 +149,7 @@ namespace UnityEngine
 		{
 			var mappa = new Dictionary<object, object>();
 			var copia = Copia(genitore, mappa);
+			copia.name = name + "(Clone)";
 			foreach (var c in mappa.Values.OfType<Component>())
 				for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
