@@ -263,7 +263,7 @@ public static partial class Livelli
 		l.shuriken = Oggetto("ShurikenPartita");
 		l.tutorial1Pos = Posti("Tutorial1Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
 		l.tutorial2Pos = Posti("Tutorial2Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
-		l.tutorial3Pos = Posti("Tutorial3Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
+		l.tutorial3Pos = Posti("Tutorial3Pos", new Vector3(-3, 0.5f, -3), new Vector3(3, 0.5f, 2));
 		l.tutorial4Pos = Posti("Tutorial4Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
 		l.tutorial5Pos = Posti("Tutorial5Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
 		l.tutorialOggetti = Enumerable.Range(0, 5).Select(i => Oggetto("Tutorial" + i, attivo: false)).ToArray();
@@ -276,8 +276,8 @@ public static partial class Livelli
 
 		var schivate = Oggetto("Schivate", l.tutorialOggetti[2]);
 		Con<TriggerTutorial2>(schivate, t => { t.controllerLivello = l; t.messaggio = "DodgeTutorial"; });
-		var lancia = In("LanciaColpi", new Vector3(3, 0.5f, 0), l.tutorialOggetti[2]);
-		var colpo = Scatola("ColpoTutorial", new Vector3(3, 0.5f, 0), new Vector3(0.3f, 0.3f, 0.3f), true, genitore: lancia);
+		var lancia = In("LanciaColpi", new Vector3(3, 0.5f, -3), l.tutorialOggetti[2]);
+		var colpo = Scatola("ColpoTutorial", new Vector3(3, 0.5f, -3), new Vector3(0.3f, 0.3f, 0.3f), true, genitore: lancia);
 		colpo.transform.rotation = Quaternion.Euler(0, 270, 0);
 		Con<MunizioneTutorial>(colpo, m => { m.velocita = 3; m.posizioneRinascita = l.tutorial3Pos[0]; });
 

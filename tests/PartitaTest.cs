@@ -395,6 +395,7 @@ public class PartitaTest
 		Engine.Frame();
 		Assert.Equal(1, p1.vite);
 		Assert.Equal("x1", p1.scrittaVite.text);
+		Assert.Equal("I'M SORRY...", G(l, 1).balloonScritta.text);
 		Assert.True(p1.pinza.activeSelf);
 		Assert.Same(p1.pinzaPos.transform, p1.transform.parent);
 		Engine.Secondi(6);
@@ -501,6 +502,12 @@ public class PartitaTest
 		Engine.Frame();
 		Assert.Equal(cpu.centro.transform.position, cpu.bersaglioCPU.position);
 
+		cpu.spostamentoCPU = true;
+		cpu.transform.position = new Vector3(-2, 0.5f, 0);
+		Scatola("Muro", new Vector3(-1.2f, 0.5f, 0), "Untagged").GetComponent<BoxCollider>().isTrigger = false;
+		Engine.Frame();
+		Assert.True(cpu.davantiOccupato);
+
 		var mare = Scatola("Mare", cpu.transform.position, "MareDanni");
 		mare.GetComponent<BoxCollider>().size = new Vector3(3, 3, 3);
 		cpu.transform.position = new Vector3(cpu.transform.position.x, 0.6f, cpu.transform.position.z);
@@ -508,6 +515,32 @@ public class PartitaTest
 		Engine.Frame();
 		Assert.True(cpu.spostamentoCPU);
 		Assert.True(cpu.vita < 100 || cpu.scudo);
+	}
+
+	[Fact]
+	public void TutorialShotsSendPlayerOneBackAndTheSaverCatchesAFall()
+	{
+		Gioco.Menu("MenuHome");
+		Gioco.Vai("MenuTournament");
+		Engine.Frame();
+		var l = Gioco.Trova<ControllerLivello>("111_ControllerLivello");
+		var p1 = G(l, 0);
+		l.tutorialOggetti[0].SetActive(false);
+		l.tutorialOggetti[2].SetActive(true);
+		var colpo = Gioco.Trova<MunizioneTutorial>("ColpoTutorial");
+		Engine.Secondi(0.5f);
+		Assert.Equal(1.5f, colpo.transform.position.x, 1);
+		p1.transform.position = new Vector3(0, 0.5f, -3);
+		Engine.Secondi(0.6f);
+		Assert.Equal(l.tutorial3Pos[0].position, p1.transform.position);
+		Assert.True(colpo.transform.position.x > 2);
+
+		l.tutorialOggetti[3].SetActive(true);
+		p1.transform.position = new Vector3(0, -4.5f, 12);
+		Engine.Frame();
+		Assert.Equal(l.tutorial4Pos[0].position, p1.transform.position);
+		var saver = Gioco.Trova<TutorialSaver>("Salvataggio");
+		Assert.True(saver.puff.activeSelf && saver.audio.isPlaying);
 	}
 
 	[Fact]
@@ -556,6 +589,7 @@ public class PartitaTest
 		Engine.Frame();
 		Assert.True(p1.munizioneBomba);
 		Engine.Secondi(0.2f);
+		Assert.True(p1.iconaBomba.gameObject.activeSelf);
 		Gioco.Premi(KeyCode.Mouse3);
 		Engine.Secondi(25);
 		Assert.Equal(-1, c.round);
