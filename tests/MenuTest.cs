@@ -41,7 +41,7 @@ public class MenuTest
 	[Fact]
 	public void PouringSpeedGrowsWithRankAndTweensRewardsAndPurchasesFeedTheBar()
 	{
-		var c = InMenuPlay(() => { });
+		var c = InMenuPlay();
 		c.rank = 4;
 		Gioco.Vai("MenuPlay");
 		var slider = Gioco.Trova<Slider>("SliderExp");

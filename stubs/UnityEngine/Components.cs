@@ -10,9 +10,8 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, Vector2> offset = new Dictionary<string, Vector2>();
-		public Color color = Color.white;
 		public Material(string name = "Material") { this.name = name; }
-		public Material(Material origine) { name = origine.name + " (Instance)"; color = origine.color; }
+		public Material(Material origine) { name = origine.name + " (Instance)"; }
 		public void SetTextureOffset(string proprieta, Vector2 valore) => offset[proprieta] = valore;
 		public Vector2 GetTextureOffset(string proprieta) => offset.TryGetValue(proprieta, out var v) ? v : new Vector2(0, 0);
 	}
@@ -54,7 +53,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 		public static Camera main => Engine.Attivi().Where(g => g.tag == "MainCamera")
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
 
@@ -133,7 +131,6 @@ namespace UnityEngine
 
 		public bool isPlaying => corrente != null && InCorso(corrente);
 		public bool IsPlaying(string nome) => corrente != null && corrente.name == nome && InCorso(corrente);
-		public string clipCorrente => isPlaying ? corrente.name : null;
 
 		bool InCorso(AnimationState s)
 		{
@@ -164,6 +161,5 @@ namespace UnityEngine
 		public float emissionRate = 10;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 }

@@ -88,10 +88,8 @@ namespace UnityEngine
 				m.avviato = true;
 				Chiama(m, "Start");
 			}
-			Time.inFisica = true;
 			foreach (var m in Vivi().Where(m => m.avviato)) Chiama(m, "FixedUpdate");
 			Physics.Passo(Time.deltaTime);
-			Time.inFisica = false;
 			Mouse();
 			foreach (var m in Vivi().Where(m => m.avviato)) if (m.enabled && m.gameObject.activeInHierarchy) Chiama(m, "Update");
 			Riprendi(false);
@@ -225,7 +223,6 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; private set; }
-		internal static bool inFisica;
 		public static float fixedDeltaTime => deltaTime;
 
 		internal static void Avanza(float passo)

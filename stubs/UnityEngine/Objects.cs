@@ -42,7 +42,6 @@ namespace UnityEngine
 			copia.transform.rotation = rotation;
 			return copia;
 		}
-		public static Object Instantiate(Object original) => ((GameObject)original).Clona(null);
 	}
 
 	public class GameObject : Object
@@ -240,7 +239,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopAllCoroutines() => Engine.FermaCoroutine(this);
 		public static void print(object messaggio) => Debug.Log(messaggio);
 	}
 
@@ -273,8 +271,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => genitore == null ? this : genitore.root;
-		public int childCount => figli.Count;
-		public Transform GetChild(int i) => figli[i];
 
 		public Vector3 lossyScale => genitore == null ? localScale : Vector3.Scale(genitore.lossyScale, localScale);
 

@@ -61,8 +61,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Transform transform => gameObject.transform;
-		public Rigidbody rigidbody => gameObject.rigidbody;
 	}
 
 	public struct RaycastHit
@@ -71,7 +69,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform => collider ? collider.transform : null;
-		public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
 	}
 
 	public static class Physics
