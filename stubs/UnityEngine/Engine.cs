@@ -88,12 +88,12 @@ namespace UnityEngine
 				m.avviato = true;
 				Chiama(m, "Start");
 			}
-			foreach (var m in Vivi().Where(m => m.avviato)) Chiama(m, "FixedUpdate");
+			Tutti("FixedUpdate");
 			Physics.Passo(Time.deltaTime);
 			Mouse();
-			foreach (var m in Vivi().Where(m => m.avviato)) if (m.enabled && m.gameObject.activeInHierarchy) Chiama(m, "Update");
+			Tutti("Update");
 			Riprendi(false);
-			foreach (var m in Vivi().Where(m => m.avviato)) if (m.enabled && m.gameObject.activeInHierarchy) Chiama(m, "LateUpdate");
+			Tutti("LateUpdate");
 			Riprendi(true);
 			foreach (var d in daDistruggere.Where(d => d.quando <= Time.time).ToList())
 			{
@@ -107,6 +107,12 @@ namespace UnityEngine
 				Carica(i, true);
 			}
 			Input.FineFrame();
+		}
+
+		// Each started script still enabled and active when its turn comes.
+		static void Tutti(string metodo)
+		{
+			foreach (var m in Vivi().Where(m => m.avviato)) if (m.enabled && m.gameObject.activeInHierarchy) Chiama(m, metodo);
 		}
 
 		/// <summary>Runs frames for this many seconds of unscaled time.</summary>
