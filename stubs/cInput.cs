@@ -34,7 +34,7 @@ public static class cInput
 		}
 	}
 
-	internal static void Reimposta() { tasti.Clear(); primi.Clear(); assi.Clear(); inScansione = null; }
+	internal static void Reimposta() { tasti.Clear(); primi.Clear(); assi.Clear(); inScansione = null; scanner = null; }
 
 	public static bool scanning => inScansione != null;
 

@@ -4,8 +4,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum FontStyle { Normal, Bold }
 
 	public class Material : Object
 	{
@@ -44,7 +44,7 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Color color = Color.black;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f); // Unity's default grey
 		public Rect pixelInset;
 	}
 
@@ -79,20 +79,20 @@ namespace UnityEngine
 		public bool mute, loop;
 		public float volume = 1;
 		bool suona;
-		float inizio, fermoA = -1;
+		double inizio, fermoA = -1;
 
-		// Plays in real time until Stop, Pause or the clip's end.
-		public bool isPlaying => suona && (clip == null || loop || Time.realtimeSinceStartup - inizio < clip.length);
+		// Plays its clip in real time until Stop, Pause or the clip's end; with no clip nothing plays.
+		public bool isPlaying => suona && clip != null && (loop || Time.tempoReale - inizio < clip.length);
 
 		public void Play()
 		{
-			inizio = Time.realtimeSinceStartup - (fermoA >= 0 ? fermoA : 0);
+			inizio = Time.tempoReale - (fermoA >= 0 ? fermoA : 0);
 			fermoA = -1; suona = true;
 		}
 		public void Stop() { suona = false; fermoA = -1; }
 		public void Pause()
 		{
-			if (isPlaying) fermoA = Time.realtimeSinceStartup - inizio;
+			if (isPlaying) fermoA = Time.tempoReale - inizio;
 			suona = false;
 		}
 	}
@@ -119,7 +119,7 @@ namespace UnityEngine
 		public AnimationClip clip;
 		readonly Dictionary<string, AnimationState> stati = new Dictionary<string, AnimationState>();
 		AnimationState corrente;
-		float inizio;
+		double inizio;
 
 		public void AddClip(AnimationClip c, string nome)
 		{
@@ -135,15 +135,15 @@ namespace UnityEngine
 		bool InCorso(AnimationState s)
 		{
 			var modo = s.wrapMode == WrapMode.Default ? s.clip.wrapMode : s.wrapMode;
-			if (modo == WrapMode.Loop || modo == WrapMode.PingPong || modo == WrapMode.ClampForever) return true;
-			return (Time.time - inizio) * System.Math.Abs(s.speed) < s.length;
+			if (modo == WrapMode.Loop) return true;
+			return (Time.tempo - inizio) * System.Math.Abs(s.speed) < s.length;
 		}
 
 		public bool Play() => clip != null && Play(stati.Values.First(s => s.clip == clip).name);
 		public bool Play(string nome)
 		{
 			if (!stati.TryGetValue(nome, out var s)) { Debug.LogError($"Animation '{nome}' not found on {name}"); return false; }
-			corrente = s; inizio = Time.time;
+			corrente = s; inizio = Time.tempo;
 			return true;
 		}
 		// A cross-fade to the clip already playing keeps it going.

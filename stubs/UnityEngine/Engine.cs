@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> oggetti = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutine = new List<Coroutine>();
-		internal static readonly List<(Object obj, float quando)> daDistruggere = new List<(Object, float)>();
+		internal static readonly List<(Object obj, double quando)> daDistruggere = new List<(Object, double)>();
 		static readonly List<(string nome, Action costruisci)> livelli = new List<(string, Action)>();
 		internal static bool costruendo;
 		static int livelloDaCaricare = -1;
@@ -30,7 +30,7 @@ namespace UnityEngine
 			oggetti.Clear(); coroutine.Clear(); daDistruggere.Clear(); livelli.Clear(); errori.Clear();
 			livelloDaCaricare = -1; finito = false; livelloCaricato = null; sotto = premuto = null;
 			Time.Reimposta(); Input.Reimposta(); PlayerPrefs.Reimposta(); Physics.Reimposta();
-			Application.Reimposta();
+			Application.Reimposta(); Screen.showCursor = true; Screen.sleepTimeout = 0;
 		}
 
 		public static void RegistraLivello(string nome, Action costruisci) => livelli.Add((nome, costruisci));
@@ -95,7 +95,7 @@ namespace UnityEngine
 			Riprendi(false);
 			Tutti("LateUpdate");
 			Riprendi(true);
-			foreach (var d in daDistruggere.Where(d => d.quando <= Time.time).ToList())
+			foreach (var d in daDistruggere.Where(d => d.quando <= Time.tempo).ToList())
 			{
 				daDistruggere.Remove(d);
 				Elimina(d.obj);
@@ -221,12 +221,13 @@ namespace UnityEngine
 		}
 	}
 
+	// The clocks are kept in double, as Unity's are, so that a tiny scaled step still moves them late in a run.
 	public static class Time
 	{
+		internal static double tempo, tempoReale;
 		public static float deltaTime { get; private set; }
-		public static float time { get; private set; }
+		public static float time => (float)tempo;
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
 		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime => deltaTime;
@@ -235,17 +236,17 @@ namespace UnityEngine
 		{
 			frameCount++;
 			unscaledDeltaTime = passo;
-			realtimeSinceStartup += passo;
+			tempoReale += passo;
 			deltaTime = passo * timeScale;
-			time += deltaTime;
+			tempo += deltaTime;
 		}
 
-		internal static void Reimposta() { deltaTime = time = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reimposta() { deltaTime = unscaledDeltaTime = 0; tempo = tempoReale = 0; timeScale = 1; frameCount = 0; }
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android }
 
-	public enum SystemLanguage { English, Italian, French, German, Spanish, Portuguese, Unknown }
+	public enum SystemLanguage { English, Italian }
 
 	public static class Application
 	{

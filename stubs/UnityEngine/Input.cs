@@ -6,13 +6,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended }
 
 	public struct Touch
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -63,17 +62,11 @@ namespace UnityEngine
 		public static Touch GetTouch(int i) => tocchi[i];
 	}
 
+	// The keys the scripts, their bindings and the host use.
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, Delete,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		Keypad0, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9, KeypadEnter,
-		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift, LeftControl, RightControl,
-		Mouse0, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6,
-		Joystick1Button0, Joystick1Button1, Joystick1Button2, Joystick1Button3, Joystick1Button4,
-		Joystick1Button5, Joystick1Button6, Joystick1Button7, Joystick1Button8, Joystick1Button9,
-		Joystick2Button0, Joystick2Button1, Joystick2Button2, Joystick2Button3, Joystick2Button4,
-		Joystick2Button5, Joystick2Button6, Joystick2Button7, Joystick2Button8, Joystick2Button9,
+		None, Escape, A, D, K, P, Q, S, W, Keypad0, Keypad5, Keypad6, UpArrow, DownArrow, RightArrow, LeftArrow,
+		Mouse0, Mouse1, Mouse3, Joystick1Button2, Joystick1Button3, Joystick1Button7, Joystick1Button9,
+		Joystick2Button0, Joystick2Button2, Joystick2Button9,
 	}
 }

@@ -21,12 +21,11 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public override string ToString() => name;
 
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t)
 		{
-			if (obj) Engine.daDistruggere.Add((obj, Time.time + t));
+			if (obj) Engine.daDistruggere.Add((obj, Time.tempo + t));
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -320,40 +319,31 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour padrone;
-		readonly Stack<IEnumerator> pila = new Stack<IEnumerator>();
+		readonly IEnumerator routine;
 		internal bool finita, fineFrame;
-		internal float sveglia;
+		internal double sveglia;
 		internal int frame;
-		internal Coroutine attesa;
 
-		internal Coroutine(MonoBehaviour padrone, IEnumerator routine) { this.padrone = padrone; pila.Push(routine); }
+		internal Coroutine(MonoBehaviour padrone, IEnumerator routine) { this.padrone = padrone; this.routine = routine; }
 
 		internal bool Pronta(bool fineDelFrame)
 		{
 			if (finita) return false;
-			if (attesa != null) return attesa.finita;
 			if (fineFrame) return fineDelFrame;
-			return !fineDelFrame && frame < Time.frameCount && Time.time >= sveglia;
+			return !fineDelFrame && frame < Time.frameCount && Time.tempo >= sveglia;
 		}
 
+		// Runs to the next yield: null waits a frame, WaitForSeconds scaled time, WaitForEndOfFrame the frame's end.
 		internal void Avanza()
 		{
-			attesa = null; fineFrame = false; sveglia = 0;
-			while (pila.Count > 0)
-			{
-				bool avanti;
-				try { avanti = pila.Peek().MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); finita = true; return; }
-				if (!avanti) { pila.Pop(); continue; }
-				var y = pila.Peek().Current;
-				frame = Time.frameCount;
-				if (y is IEnumerator annidata) { pila.Push(annidata); continue; }
-				if (y is Coroutine c) attesa = c;
-				else if (y is WaitForSeconds w) sveglia = Time.time + w.secondi;
-				else if (y is WaitForEndOfFrame) fineFrame = true;
-				return;
-			}
-			finita = true;
+			fineFrame = false; sveglia = 0;
+			bool avanti;
+			try { avanti = routine.MoveNext(); }
+			catch (Exception e) { Debug.LogException(e); finita = true; return; }
+			if (!avanti) { finita = true; return; }
+			frame = Time.frameCount;
+			if (routine.Current is WaitForSeconds w) sveglia = Time.tempo + w.secondi;
+			else if (routine.Current is WaitForEndOfFrame) fineFrame = true;
 		}
 	}
 }

@@ -45,7 +45,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float mass = 1;
-		public float drag;
 		public bool isKinematic;
 		public bool useGravity = true;
 		public void AddForce(Vector3 forza) { if (!isKinematic) velocity += forza / mass * Time.fixedDeltaTime; }
@@ -59,7 +58,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 		public ContactPoint[] contacts;
 	}
 
@@ -82,10 +80,9 @@ namespace UnityEngine
 		internal static void Reimposta() { contatti.Clear(); ignorati.Clear(); }
 
 		/// <summary>The project's layer collision matrix: these two layers neither touch nor trigger.</summary>
-		public static void IgnoreLayerCollision(int a, int b, bool ignora = true)
+		public static void IgnoreLayerCollision(int a, int b)
 		{
-			if (ignora) { ignorati.Add((a, b)); ignorati.Add((b, a)); }
-			else { ignorati.Remove((a, b)); ignorati.Remove((b, a)); }
+			ignorati.Add((a, b)); ignorati.Add((b, a));
 		}
 
 		static List<Collider> Attivi() => Engine.Attivi().SelectMany(g => g.componenti.OfType<Collider>()).Where(c => c.enabled && !c.distrutto).ToList();
@@ -96,7 +93,6 @@ namespace UnityEngine
 			foreach (var r in corpi)
 			{
 				if (r.useGravity) r.velocity += gravity * dt;
-				r.velocity *= Mathf.Clamp01(1 - r.drag * dt);
 				r.transform.position += r.velocity * dt;
 			}
 			var lista = Attivi();
@@ -109,6 +105,8 @@ namespace UnityEngine
 					var ra = a.attachedRigidbody; var rb = b.attachedRigidbody;
 					if (ra != null && ra == rb) continue;
 					if (!a.bounds.Intersects(b.bounds)) continue;
+					// As Unity: a trigger meets another collider only when one of the two has a Rigidbody.
+					if ((a.isTrigger || b.isTrigger) && !ra && !rb) continue;
 					ora.Add((a, b));
 					bool nuovo = !contatti.Contains((a, b));
 					if (a.isTrigger || b.isTrigger)
@@ -136,7 +134,7 @@ namespace UnityEngine
 		}
 
 		static Collision Urto(Collider altro, Vector3 normale) =>
-			new Collision { gameObject = altro.gameObject, collider = altro, contacts = new[] { new ContactPoint { point = altro.bounds.center, normal = normale } } };
+			new Collision { gameObject = altro.gameObject, contacts = new[] { new ContactPoint { point = altro.bounds.center, normal = normale } } };
 
 		// The message goes to the collider's object and to its rigidbody's object, as in Unity.
 		static void Invia(Collider c, Collider altro, string metodo, object argomento)
@@ -165,13 +163,10 @@ namespace UnityEngine
 			return n;
 		}
 
-		public static bool Raycast(Vector3 origine, Vector3 direzione) => Lancia(new Ray(origine, direzione), float.PositiveInfinity, DefaultRaycastLayers, out _);
 		public static bool Raycast(Vector3 origine, Vector3 direzione, float distanza) => Lancia(new Ray(origine, direzione), distanza, DefaultRaycastLayers, out _);
-		public static bool Raycast(Vector3 origine, Vector3 direzione, float distanza, int maschera) => Lancia(new Ray(origine, direzione), distanza, maschera, out _);
 		public static bool Raycast(Vector3 origine, Vector3 direzione, out RaycastHit hit, float distanza) => Lancia(new Ray(origine, direzione), distanza, DefaultRaycastLayers, out hit);
 		public static bool Raycast(Vector3 origine, Vector3 direzione, out RaycastHit hit, float distanza, int maschera) => Lancia(new Ray(origine, direzione), distanza, maschera, out hit);
 		public static bool Raycast(Ray raggio, out RaycastHit hit) => Lancia(raggio, float.PositiveInfinity, DefaultRaycastLayers, out hit);
-		public static bool Raycast(Ray raggio, out RaycastHit hit, float distanza) => Lancia(raggio, distanza, DefaultRaycastLayers, out hit);
 
 		// The nearest non-trigger box on the mask that the ray enters within the distance; boxes holding
 		// the origin are passed over.
