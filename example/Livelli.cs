@@ -65,23 +65,39 @@ public static partial class Livelli
 		c.musica = Musica(g);
 		c.lunghezzaVerde = new float[3];
 		c.lunghezzaBlu = new float[3];
+		c.cappelliOwned = new bool[0];
+		c.personaggiOwned = new bool[0];
 	}
 
-	// MenuHome: the buttons to the other menus.
+	// MenuHome: the buttons to the other menus (free play locked before the first round), 3D buttons
+	// that load a level, quit and move the camera, and a puppet in a random look.
 	static void CostruisciMenuHome()
 	{
 		foreach (var livello in new[] { "MenuPlay", "MenuTournament", "MenuFreePlay" })
 			Pulsante("Pulsante" + livello);
+		GameObject.Find("PulsanteMenuFreePlay").AddComponent<BloccaPulsanti>();
 		Pulsante("PulsanteEsci");
 		Telecamera();
-		var pulsante3D = Oggetto("Pulsante3D");
-		pulsante3D.AddComponent<BoxCollider>();
-		pulsante3D.AddComponent<Renderer>();
-		var p = pulsante3D.AddComponent<PulsanteNONGui>();
+		Pulsante3D("Pulsante3D", Vector3.zero).livello = "MenuPlay";
+		Pulsante3D("Pulsante3DEsci", new Vector3(4, 0, 0)).quit = true;
+		var sposta = Pulsante3D("Pulsante3DCamera", new Vector3(-4, 0, 0));
+		sposta.cameraMovente = true;
+		sposta.cameraMoventeGap = new Vector3(20, 0, -10);
+		sposta.cameraMoventeTempo = 0.5f;
+		Pupazzo("PupazzoCasuale", -2).casualeTutti = true;
+		CostruisciEffettiMenu();
+	}
+
+	static PulsanteNONGui Pulsante3D(string nome, Vector3 posizione)
+	{
+		var g = Oggetto(nome);
+		g.transform.position = posizione;
+		g.AddComponent<BoxCollider>();
+		g.AddComponent<Renderer>();
+		var p = g.AddComponent<PulsanteNONGui>();
 		p.pulsanteGrafico = true;
 		p.materialHover = new Material("Hover");
-		p.livello = "MenuPlay";
-		CostruisciEffettiMenu();
+		return p;
 	}
 
 	/// <summary>The main camera, orthographic, looking along +z from z -10.</summary>

@@ -9,8 +9,9 @@ public static partial class Livelli
 	static AudioSource Audio(GameObject g) => g.AddComponent<AudioSource>();
 
 	/// <summary>Fills the worlds: 0 sky, 1 Volante, 2 West, 3 Torre, 4 Mecha, 5 Isola, 6 Soggiorno, 7 Dojo, 8 Tavolo.</summary>
-	static void CostruisciArene(GameObject[] mondi, GameObject puntatore)
+	static void CostruisciArene(ControllerLivello l, GameObject puntatore)
 	{
+		var mondi = l.mondo;
 		var cielo = Oggetto("Cielo", mondi[0], attivo: false);
 		Oggetto("CieloScript", mondi[0]).AddComponent<ScriptPerIlCielo>().cielo = cielo;
 
@@ -21,21 +22,24 @@ public static partial class Livelli
 		Con<Teletrasporto>(tele, t => { t.uscita = In("Uscita", new Vector3(6, 0.5f, 6), mondi[1]).transform; t.potenza = new Vector3(0, 5, -5); t.sportelloUscita = sportello; });
 		Scatola("Vento", new Vector3(-6, 0.5f, -6), new Vector3(3, 3, 3), true, genitore: mondi[1]).AddComponent<WindZoneMia>();
 		Con<Rotazione>(In("Elica", new Vector3(0, 6, 9), mondi[1]), r => r.z = 180);
-		var hover = In("Hovercraft", new Vector3(0, 0.5f, -8), mondi[1]);
-		Con<BoxCollider>(hover, c => c.size = new Vector3(1, 1, 1));
-		Con<Rigidbody>(hover, r => r.useGravity = false);
-		Con<Player>(hover, p =>
+		foreach (var numero in new[] { 1, 2 })
 		{
-			p.numPlayer = 1; p.boost = 300; p.ricaricaBoost = 2; p.velocita = 20; p.velMax = 4; p.frizione = 0.9f;
-			p.direzioneObj = Oggetto("Direzione", hover); p.mesh = Oggetto("Scafo", hover); p.bigMesh = Oggetto("Guscio", hover);
-			p.dampingDirezione = 5; p.dampingAria = 1;
-		});
+			var hover = In(numero == 1 ? "Hovercraft" : "Hovercraft2", new Vector3(numero == 1 ? 0 : 4, 0.5f, -8), mondi[1]);
+			Con<BoxCollider>(hover, c => c.size = new Vector3(1, 1, 1));
+			Con<Rigidbody>(hover, r => r.useGravity = false);
+			Con<Player>(hover, p =>
+			{
+				p.numPlayer = numero; p.boost = 300; p.ricaricaBoost = 2; p.velocita = 20; p.velMax = 4; p.frizione = 0.9f;
+				p.direzioneObj = Oggetto("Direzione", hover); p.mesh = Oggetto("Scafo", hover); p.bigMesh = Oggetto("Guscio", hover);
+				p.dampingDirezione = 5; p.dampingAria = 1;
+			});
+		}
 
 		// West: the mine cart rides from the start, tips down at "Gira", starts over at "FinePercorso".
 		var binario = Oggetto("Binario", mondi[2]);
 		binario.transform.eulerAngles = new Vector3(90, 0, 0);
 		var inizio = In("InizioCarrello", new Vector3(8, 3, -8), mondi[2]);
-		var carrello = Scatola("Carrello", inizio.transform.position, Vector3.one, true, genitore: binario);
+		var carrello = Scatola("Carrello", inizio.transform.position, Vector3.one, true, "PericoloCPU", binario);
 		carrello.transform.localEulerAngles = new Vector3(270, 0, 0);
 		Con<Rigidbody>(carrello, r => r.useGravity = false);
 		Con<MineKart>(carrello, m => { m.velocita = 4; m.inizio = inizio; m.potenza = 10; });
@@ -46,7 +50,7 @@ public static partial class Livelli
 		var catapulta = In("Catapulta", new Vector3(0, 8, 0), mondi[3]);
 		Con<Rigidbody>(catapulta, r => r.isKinematic = true);
 		Audio(catapulta);
-		var masso = Oggetto("Masso", catapulta, attivo: false);
+		var masso = Oggetto("Masso", catapulta, "PericoloCPUcentrale", attivo: false);
 		Con<SphereCollider>(masso, c => { c.radius = 0.5f; c.isTrigger = true; });
 		Con<Catapulta>(catapulta, c =>
 		{
@@ -66,15 +70,19 @@ public static partial class Livelli
 			a.bordo = Oggetto("Bordo", mondi[4]);
 		});
 
-		// Isola: the raft rides the sea, which rises and falls; splashes where things enter the water.
+		// Isola: the raft, the safe spot a drowning CPU swims for, rides the sea, which rises and falls;
+		// splashes where things enter the water.
 		var contenitore = In("MareContainer", new Vector3(0, -2, 0), mondi[5]);
 		Con<MuoviSmooth>(contenitore);
 		var mare = Scatola("Mare", new Vector3(0, -2, 0), new Vector3(40, 1, 40), true, "MareDanni", contenitore);
 		mare.layer = StratoZone;
 		mare.AddComponent<Renderer>();
 		Con<UvScroll>(mare, u => u.scrollSpeedX = 0.1f);
+		// The raft's deck stands clear of the water it rides, so a player on it stays dry.
 		var zattera = In("Zattera", new Vector3(0, -1.5f, 5), mondi[5]);
-		Audio(zattera);
+		Con<BoxCollider>(zattera, c => { c.size = new Vector3(4, 1, 4); c.center = new Vector3(0, 0.25f, 0); });
+		Audio(zattera).clip = new AudioClip("allarme", 2);
+		Scatola("WaypointSicuro", new Vector3(0, -0.5f, 5), new Vector3(1, 2, 1), true, "WaypointSicuro", zattera).layer = StratoZone;
 		Con<Zattera>(zattera, z => { z.mare = mare; z.mareContainer = contenitore; z.costa = Oggetto("Costa", mondi[5]); z.tempo1 = 12; z.tempo2 = 8; });
 		var schizzo = In("Schizzo", new Vector3(0, -100, 0), mondi[5]);
 		schizzo.AddComponent<ParticleSystem>();
@@ -84,13 +92,16 @@ public static partial class Livelli
 		Con<Pendolo>(In("Lampadario", new Vector3(0, 6, 0), mondi[6]), p => p.speed = new Vector3(1, 0, 2));
 
 		// Dojo: the shuriken crosses the arena from one of four spots until it breaks on a wall.
+		// It moves by script, so a kinematic Rigidbody lets it meet triggers; a wider zone warns the CPU.
 		var shuriken = Scatola("Shuriken", Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f), false, "Shuriken", mondi[7], attivo: false);
+		Con<Rigidbody>(shuriken, r => r.isKinematic = true);
+		Scatola("PericoloShuriken", Vector3.zero, new Vector3(2, 1, 2), true, "PericoloCPUpiccolo", shuriken).layer = StratoZone;
 		var mini = Con<MiniShuriken>(shuriken, m => m.velocita = 6);
-		Con<Shuriken>(Oggetto("LanciaShuriken", mondi[7]), s =>
+		l.shuriken = Con<Shuriken>(Oggetto("LanciaShuriken", mondi[7]), s =>
 		{
 			s.shuriken = shuriken; s.miniShuriken = mini; s.delay = 2;
 			s.posIniziali = Posti("Partenza", new Vector3(8, 0.5f, 8), new Vector3(4, 0.5f, 8), new Vector3(-8, 0.5f, 8), new Vector3(-4, 0.5f, 8));
-		});
+		}).gameObject;
 		Scatola("SpaccaShuriken", new Vector3(0, 0.5f, -10), new Vector3(40, 3, 1), true, "SpaccaShuriken", mondi[7]).layer = StratoZone;
 
 		// Tavolo: the crate rises out of the table on Fire1.
@@ -113,7 +124,7 @@ public static partial class Livelli
 		freccia.AddComponent<Renderer>();
 		Con<AttivaDisattiva>(freccia, a => { a.tempo = 0.5f; a.delay = 1; });
 		var fader = Oggetto("Fader");
-		fader.AddComponent<GUITexture>();
+		fader.AddComponent<GUITexture>().color = Color.black;
 		fader.AddComponent<ScreenFader>();
 		var fps = Oggetto("FPS");
 		fps.AddComponent<GUIText>();

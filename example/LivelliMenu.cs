@@ -26,7 +26,8 @@ public static partial class Livelli
 		p.meshLista = Enumerable.Range(0, 8).Select(i => new Mesh("Personaggio" + i)).ToArray();
 		p.meshCappelli = Enumerable.Range(0, 20).Select(i => Oggetto("Cappello" + i, g, attivo: false)).ToArray();
 		p.slider = Oggetto("Rotazione" + nome).AddComponent<Slider>();
-		p.slider.maxValue = 360;
+		p.slider.minValue = -180;
+		p.slider.maxValue = 180;
 		p.barre = conBarre ? Enumerable.Range(0, 6).Select(i => Immagine("Barra" + i, g)).ToArray() : new Image[0];
 		return p;
 	}
@@ -94,8 +95,8 @@ public static partial class Livelli
 		Pupazzo("PupazzoAvversario", -1);
 		var mondi = Oggetto("Mondi").AddComponent<MondoSelect>();
 		mondi.mondi = Arene(mondi.gameObject, 9);
-		var gioca = Pulsante("PulsanteGioca");
-		gioca.gameObject.AddComponent<BloccaPulsanti>();
+		Pulsante("PulsanteGioca");
+		Oggetto("Indietro").AddComponent<ScenaPrecedente>().scenaPrecedente = "MenuHome";
 	}
 
 	static void CostruisciMenuFreePlay()
@@ -114,5 +115,6 @@ public static partial class Livelli
 		Pupazzo("Pupazzo1", 1);
 		Pupazzo("Pupazzo2", 2).iniziaRandom = true;
 		Pulsante("PulsanteGioca");
+		Oggetto("Indietro").AddComponent<ScenaPrecedente>().scenaPrecedente = "MenuHome";
 	}
 }

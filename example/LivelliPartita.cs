@@ -47,6 +47,7 @@ public static partial class Livelli
 		var g = Oggetto(nome, tag: tag, attivo: false);
 		g.layer = strato;
 		Con<SphereCollider>(g, c => { c.radius = 0.15f; c.isTrigger = true; });
+		Con<Rigidbody>(g, r => r.isKinematic = true);
 		g.AddComponent<TrailRenderer>();
 		Con<Munizioni1>(g, m =>
 		{
@@ -67,7 +68,8 @@ public static partial class Livelli
 		Con<Rigidbody>(g, r => r.useGravity = false);
 		g.AddComponent<AudioSource>();
 		var p = g.AddComponent<Giocatore>();
-		p.giocatore = numero;
+		// Player 2 is the CPU; only free play hands it a second human player (Controller.PassaParametri).
+		p.giocatore = numero == 1 ? 1 : 0;
 		p.controllerLivello = livello;
 		p.centro = centro;
 		p.vita = 100;
@@ -149,11 +151,12 @@ public static partial class Livelli
 			l.esplosioneLaser = Effetto("EsplosioneLaser" + lato);
 		});
 
+		// The mine lies where it is laid, on a layer that meets both players.
 		p.minaObj = Oggetto("Mina" + lato, attivo: false);
-		p.minaObj.layer = strato;
+		p.minaObj.layer = StratoZone;
 		Con<SphereCollider>(p.minaObj, c => { c.radius = 0.6f; c.isTrigger = true; });
-		Con<Rigidbody>(p.minaObj, r => { r.useGravity = false; r.drag = 5; });
-		p.minaObj.AddComponent<AudioSource>();
+		Con<Rigidbody>(p.minaObj, r => r.isKinematic = true);
+		p.minaObj.AddComponent<AudioSource>().clip = new AudioClip("esplosioneMina", 1);
 		var luci = Con<AttivaDisattivaInsieme>(Oggetto("LuciMina" + lato, p.minaObj), a =>
 		{
 			a.tempo = 0.3f;
@@ -169,9 +172,9 @@ public static partial class Livelli
 		p.bombaObj = Oggetto("Bomba" + lato, attivo: false);
 		p.bombaObj.layer = strato;
 		Con<SphereCollider>(p.bombaObj, c => c.radius = 0.3f);
-		Con<Rigidbody>(p.bombaObj, r => r.drag = 1);
+		p.bombaObj.AddComponent<Rigidbody>();
 		var esplosione = Effetto("EsplosioneBomba" + lato);
-		esplosione.AddComponent<AudioSource>();
+		esplosione.AddComponent<AudioSource>().clip = new AudioClip("esplosioneBomba", 1);
 		var innesco = Scatola("TriggerEsplosione" + lato, Vector3.zero, new Vector3(3, 3, 3), true, attivo: false);
 		Con<TriggerEsplosione>(innesco, t => { t.potenza = 12; t.potenzaAlto = 1; });
 		Con<Disattiva>(innesco, d => d.tempo = 0.1f);
@@ -208,7 +211,11 @@ public static partial class Livelli
 		In("PosizioneIniziale2", new Vector3(3, 0.5f, 0), tag: "PosizioneIniziale2");
 		foreach (var p in new[] { new Vector3(0, 0.5f, 4), new Vector3(0, 0.5f, -4) })
 			In("WaypointBonus", p, tag: "WaypointBonus");
-		Scatola("WaypointSicuro", new Vector3(0, 0.5f, 0), new Vector3(1, 2, 1), true, "WaypointSicuro").layer = StratoZone;
+		// The ring's edge, which the CPU senses, and the point that pulls a jumping player back onto the ring.
+		foreach (var (dove, misura) in new[] { (new Vector3(9, 0.5f, 0), new Vector3(2, 2, 20)), (new Vector3(-9, 0.5f, 0), new Vector3(2, 2, 20)),
+			(new Vector3(0, 0.5f, 9), new Vector3(20, 2, 2)), (new Vector3(0, 0.5f, -9), new Vector3(20, 2, 2)) })
+			Scatola("Bordo", dove, misura, true, "Bordo").layer = StratoZone;
+		Scatola("SalvaVitaPunto", new Vector3(0, 0.5f, 9), new Vector3(20, 6, 6), true, "SalvaVitaPunto").layer = StratoZone;
 
 		l.mondo = Arene(Oggetto("Mondi"), 9);
 		l.mondoTutorial = Oggetto("MondoTutorial", attivo: false);
@@ -243,24 +250,25 @@ public static partial class Livelli
 
 		CostruisciTutorial(l);
 
-		var camera = Telecamera();
-		camera.gameObject.AddComponent<SmoothFollow>();
+		// The camera rides the pointer that follows the fight, turning with its x.
 		var puntatore = Con<CameraPointer>(Oggetto("CameraPointer"), c =>
 		{
 			c.controllerLivello = l; c.giocatori = new GameObject[2]; c.centro = centro;
 			c.sizeIniziale = 5; c.sizeMax = 9; c.modificatore = 4;
 		});
+		var camera = Telecamera();
+		camera.transform.parent = puntatore.transform;
+		camera.gameObject.AddComponent<SmoothFollow>();
 		Con<CameraY>(camera.gameObject, y => { y.centro = centro; y.moltiplicatore = 2; });
 		var sfondo = In("Sfondo", new Vector3(0, 0, 20));
 		Con<CameraFollowMia>(sfondo, f => f.target = puntatore.transform);
-		CostruisciArene(l.mondo, puntatore.gameObject);
+		CostruisciArene(l, puntatore.gameObject);
 	}
 
 	// The tutorial's five steps: the red cross to reach, the target to shoot, the shots to dodge, the
 	// ledge to jump back from, the bomb to pick and throw.
 	static void CostruisciTutorial(ControllerLivello l)
 	{
-		l.shuriken = Oggetto("ShurikenPartita");
 		l.tutorial1Pos = Posti("Tutorial1Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
 		l.tutorial2Pos = Posti("Tutorial2Pos", new Vector3(-3, 0.5f, 0), new Vector3(3, 0.5f, 2));
 		l.tutorial3Pos = Posti("Tutorial3Pos", new Vector3(-3, 0.5f, -3), new Vector3(3, 0.5f, 2));
@@ -282,7 +290,7 @@ public static partial class Livelli
 		Con<MunizioneTutorial>(colpo, m => { m.velocita = 3; m.posizioneRinascita = l.tutorial3Pos[0]; });
 
 		var salvataggio = Scatola("Salvataggio", new Vector3(0, -5, 0), new Vector3(40, 1, 40), true, genitore: l.tutorialOggetti[3]);
-		salvataggio.AddComponent<AudioSource>();
+		salvataggio.AddComponent<AudioSource>().clip = new AudioClip("puff", 1);
 		Con<TutorialSaver>(salvataggio, t => { t.respawn = l.tutorial4Pos[0]; t.puff = Effetto("Puff"); });
 
 		var arma = Scatola("ArmaTutorial", new Vector3(0, 0.5f, 0), Vector3.one, true, "ArmaBomba", l.tutorialOggetti[4]);

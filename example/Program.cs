@@ -51,6 +51,9 @@ public static class Program
 		Engine.Avvia();
 		Engine.Secondi(1.5f);
 		var controller = GameObject.FindGameObjectWithTag("Controller").GetComponent<Controller>();
+		// Free play opens after the tutorial and the training (BloccaPulsanti on MenuHome's button).
+		Console.WriteLine("   (a returning player: tutorial and training done)");
+		controller.round = 0;
 
 		Vai("MenuPlay");
 		Stampa("ScrittaBulloni", "RankNum", "EXPnecessaria", "Titolo");
@@ -67,8 +70,6 @@ public static class Program
 		Console.WriteLine($"   CPU: {controller.freePlayCPU}, world: {controller.mondoFreePlay}");
 		Stampa("CPUskill", "ScrittaVite");
 
-		Console.WriteLine("   (a returning player: tutorial done)");
-		controller.round = -1;
 		Vai("Prova");
 		Partita();
 		Stampa("ScrittaVinto", "ScrittaExp", "ScrittaBulloniPremio");
