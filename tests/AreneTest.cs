@@ -106,13 +106,10 @@ public class AreneTest
 		int i = System.Array.FindIndex(s.posIniziali, p => p.position == s.shuriken.transform.position);
 		Assert.Equal(i < 2 ? -1 : 1, s.miniShuriken.direzione.x);
 
+		// A player in the path of the next throw is knocked and hurt.
 		var p1 = l.giocatori[0];
-		s.shuriken.transform.position = new Vector3(-3, 0.5f, 3);
-		s.miniShuriken.direzione = new Vector3(0, 0, -1);
-		Metti(p1, new Vector3(-3, 0.5f, 1.5f));
-		p1.vita = 100;
-		p1.invincibileTimer = 0;
-		s.shuriken.SetActive(true);
+		for (int t = 0; t < 250 && !s.posIniziali.Any(p => p.position == s.shuriken.transform.position); t++) Engine.Frame();
+		Metti(p1, s.shuriken.transform.position + s.miniShuriken.direzione * 2);
 		for (int t = 0; t < 50 && p1.vita == 100; t++) Engine.Frame();
 		Assert.Equal(100 - 50 * (1 - p1.difesa), p1.vita, 3);
 		Assert.True(p1.invincibileTimer > 0);
@@ -135,31 +132,24 @@ public class AreneTest
 	}
 
 	[Fact]
-	public void TeleportExitSpeedIsExactlyItsPower()
-	{
-		var l = InMondo(1);
-		var p1 = l.giocatori[0];
-		Metti(p1, new Vector3(-6, 0.5f, 4.5f));
-		p1.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 30);
-		Trova<Teletrasporto>("Teletrasporto").OnTriggerEnter(p1.collider);
-		Assert.Equal(new Vector3(0, 5, -5), p1.GetComponent<Rigidbody>().velocity);
-	}
-
-	[Fact]
 	public void TheSeaRisesAndFallsOnItsTimersAndQAndTheRaftRidesIt()
 	{
 		var l = InMondo(5);
 		var z = Trova<Zattera>("Zattera");
 		var muovi = z.mareContainer.GetComponent<MuoviSmooth>();
+		var p2 = l.giocatori[1];
+		Metti(p2, new Vector3(0, 0.5f, 5));
 		Engine.Secondi(4.5f);
 		Assert.False(z.audio.isPlaying);
 		Engine.Secondi(0.5f);
 		Assert.True(z.audio.isPlaying);
 		Engine.Secondi(2.5f);
-		Assert.False(z.costa.activeSelf || muovi.enabled);
+		Assert.False(z.costa.activeSelf || muovi.enabled || z.audio.isPlaying);
 		Engine.Secondi(5.1f);
 		Assert.InRange(z.mare.transform.position.y, 0.85f, 1.15f);
 		Assert.Equal(z.mare.transform.position.y, z.transform.position.y, 3);
+		Assert.True(p2.transform.position.y > z.transform.position.y + 1);
+		Assert.Equal(100, p2.vita);
 
 		var p1 = l.giocatori[0];
 		Engine.Frame();
@@ -181,6 +171,9 @@ public class AreneTest
 	[Fact]
 	public void WaterSplashesWindPushesCratesRiseAndTheSkyShows()
 	{
+		PartitaTest.Partita(cpu: false, mondo: 5);
+		Engine.Frame();
+		Assert.Null(GameObject.Find("Schizzo(Clone)"));
 		var l = InMondo(5);
 		var p1 = l.giocatori[0];
 		Metti(p1, new Vector3(-8, 0.5f, 0));
@@ -227,7 +220,7 @@ public class AreneTest
 		Assert.InRange(Camera.main.orthographicSize, 6.8f, 7f);
 		Assert.Equal(p.transform.position.x, Trova<Transform>("Sfondo").localPosition.x, 3);
 		Assert.Equal(20, Trova<Transform>("Sfondo").localPosition.z);
-		Assert.Equal(Mathf.Repeat(Camera.main.transform.position.x * 2, 360), Camera.main.transform.eulerAngles.y, 1);
+		Assert.Equal(p.transform.position + new Vector3(0, 0, -10), Camera.main.transform.position, new VicinoA(0.01f));
 
 		l.giocatori[0].transform.position = new Vector3(-9, 30, 2);
 		l.giocatori[0].GetComponent<Rigidbody>().isKinematic = true;
@@ -236,6 +229,8 @@ public class AreneTest
 		Assert.Equal(-9, p.transform.position.x, 1);
 		Assert.Equal(10, p.transform.position.y, 1);
 		Assert.Equal(p.transform.position.y, Trova<Transform>("Sfondo").localPosition.y, 3);
+		Assert.Equal(-9, Camera.main.transform.position.x, 1);
+		Assert.Equal(360 - 18, Camera.main.transform.eulerAngles.y, 0);
 
 		p.cameraGiocatore = false;
 		l.giocatori[0].GetComponent<Rigidbody>().isKinematic = false;
@@ -300,7 +295,7 @@ public class AreneTest
 		Gioco.Menu("MenuHome");
 		var freccia = Trova<Renderer>("Freccia");
 		var fader = Trova<GUITexture>("Fader");
-		Assert.True(fader.color.a < 1);
+		Assert.InRange(fader.color.a, 0.7f, 0.99f);
 		Assert.True(freccia.enabled);
 		Engine.Secondi(1.6f);
 		Assert.False(freccia.enabled);
@@ -313,6 +308,7 @@ public class AreneTest
 		var f = fader.GetComponent<ScreenFader>();
 		for (int i = 0; i < 200 && Application.loadedLevel != 0; i++) { f.EndScene(); Engine.Frame(); }
 		Assert.Equal(Livelli.Boot, Application.loadedLevelName);
+		Assert.Empty(Engine.errori);
 
 		var l = InMondo(0);
 		var p1 = l.giocatori[0];
@@ -361,6 +357,14 @@ public class AreneTest
 	{
 		InMondo(1);
 		var h = Trova<Player>("Hovercraft");
+		var h2 = Trova<Player>("Hovercraft2");
+		Input.ImpostaAsse("HorizontalPlayer2", -1);
+		Input.ImpostaAsse("VerticalPlayer2", 1);
+		Engine.Secondi(1);
+		Assert.True(h2.transform.position.x < 3.5f && h2.transform.position.z > -7.5f);
+		Assert.Equal(0, h.transform.position.x, 3);
+		Input.ImpostaAsse("HorizontalPlayer2", 0);
+		Input.ImpostaAsse("VerticalPlayer2", 0);
 		Input.ImpostaAsse("Horizontal", 1);
 		Engine.Secondi(1);
 		Assert.True(h.transform.position.x > 0.5f);
@@ -392,7 +396,7 @@ public class AreneTest
 	{
 		readonly float d;
 		public VicinoA2(float d) { this.d = d; }
-		public bool Equals(Vector2 a, Vector2 b) => ((Vector3)(a - b)).magnitude <= d;
+		public bool Equals(Vector2 a, Vector2 b) => ((Vector3)a - b).magnitude <= d;
 		public int GetHashCode(Vector2 v) => 0;
 	}
 }

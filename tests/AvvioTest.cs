@@ -41,7 +41,10 @@ public class AvvioTest
 		Assert.False(Screen.showCursor);
 		Assert.Equal(100, Screen.sleepTimeout);
 		Assert.Equal("", cInput.GetText("Left_P1"));
-		Screen.showCursor = true;
+
+		Gioco.Avvia();
+		Assert.True(Screen.showCursor);
+		Assert.Equal(0, Screen.sleepTimeout);
 	}
 
 	[Fact]

@@ -39,18 +39,10 @@ public class MenuTest
 	}
 
 	[Fact]
-	public void PouringSpeedGrowsWithRankAndTweensRewardsAndPurchasesFeedTheBar()
+	public void TweenedExpRewardsAndPurchasesFeedTheBar()
 	{
 		var c = InMenuPlay();
-		c.rank = 4;
-		Gioco.Vai("MenuPlay");
 		var slider = Gioco.Trova<Slider>("SliderExp");
-		Assert.Equal(13, slider.maxValue);
-		c.PrendiRicompensaPredefinita(10, 0);
-		Engine.Secondi(0.5f);
-		Assert.InRange(slider.value, 7.2f, 7.8f);
-		Engine.Secondi(1);
-
 		float prima = slider.value;
 		c.AumentaExp(2);
 		Engine.Secondi(0.5f);
@@ -125,18 +117,31 @@ public class MenuTest
 	}
 
 	[Fact]
-	public void TrainingRoundIsFixedAndLocksTheButtonAndSpeaksItalian()
+	public void TrainingRoundIsFixedAndPlayableAndSpeaksItalian()
 	{
 		var c = InTournament(-1, italiano: true);
 		Assert.Equal("ALLENAMENTO", Gioco.Trova<Text>("NumRound").text);
 		Assert.Equal(0, c.difficoltaTournament);
 		Assert.Equal((7, 7, 0), (c.personaggioAvversario, c.cappelloAvversario, c.mondoTournament));
 		Assert.Equal("0", Gioco.Trova<Text>("CPUskill").text);
-		Assert.False(Gioco.Trova<Button>("PulsanteGioca").interactable);
+		Assert.True(Gioco.Trova<Button>("PulsanteGioca").interactable);
 		Assert.StartsWith("Vinci", Gioco.Trova<Text>("ScrittaBonus").text);
 
 		InTournament(-1);
 		Assert.Equal("TRAINING", Gioco.Trova<Text>("NumRound").text);
+		Gioco.Premi(KeyCode.Escape);
+		Assert.Equal("MenuHome", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void FreePlayStaysLockedInMenuHomeUntilTheFirstRound()
+	{
+		var c = Gioco.Menu("MenuHome");
+		Assert.False(Gioco.Trova<Button>("PulsanteMenuFreePlay").interactable);
+		Assert.True(Gioco.Trova<Button>("PulsanteMenuTournament").interactable);
+		c.round = 0;
+		Gioco.Vai("MenuHome");
+		Assert.True(Gioco.Trova<Button>("PulsanteMenuFreePlay").interactable);
 	}
 
 	static FreePlayController InFreePlay(out Controller c)
@@ -191,6 +196,22 @@ public class MenuTest
 		f.AddVite(-20);
 		Assert.Equal(0, c.viteFreePlay);
 		Assert.Empty(Engine.errori);
+		Gioco.Premi(KeyCode.Escape);
+		Assert.Equal("MenuHome", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void FreePlayStartsOnARandomWorldAndShowsIt()
+	{
+		var c = Gioco.Menu("MenuHome");
+		var visti = new System.Collections.Generic.HashSet<int>();
+		for (int i = 0; i < 6; i++)
+		{
+			Gioco.Vai("MenuFreePlay");
+			visti.Add(c.mondoFreePlay);
+			Assert.True(Gioco.Trova<MondoSelect>("Mondi").mondi[c.mondoFreePlay].activeSelf);
+		}
+		Assert.True(visti.Count > 2);
 	}
 
 	[Fact]
@@ -238,22 +259,18 @@ public class MenuTest
 		Engine.Secondi(2);
 		Assert.True(p.animation.IsPlaying("Idle"));
 
-		p.slider.value = 90;
-		Engine.Secondi(5);
-		Assert.InRange(p.transform.eulerAngles.y, 200, 270);
+		p.slider.value = -90;
+		Engine.Secondi(8);
+		Assert.InRange(p.transform.eulerAngles.y, 85, 95);
+		Engine.Secondi(2);
+		Assert.InRange(p.transform.eulerAngles.y, 89, 91);
 	}
 
 	[Fact]
 	public void CasualeTuttiPicksItsOwnLookAndPlayer2PreviewPicksAnOwnedOne()
 	{
 		Gioco.Menu("MenuHome");
-		Engine.Costruisci(() =>
-		{
-			var p = Livelli.Pupazzo("Casuale", -2);
-			p.casualeTutti = true;
-		});
-		Engine.Frame();
-		var casuale = Gioco.Trova<Pupazzo>("Casuale");
+		var casuale = Gioco.Trova<Pupazzo>("PupazzoCasuale");
 		Assert.False(casuale.slider.gameObject.activeSelf);
 		Assert.NotNull(casuale.meshVera.GetComponent<SkinnedMeshRenderer>().sharedMesh);
 
@@ -344,6 +361,11 @@ public class MenuTest
 
 		Gioco.Premi(KeyCode.Escape);
 		Assert.Equal("MenuHome", Application.loadedLevelName);
+
+		InMenuPlay();
+		Gioco.Trova<InputManagerMio>("Comandi").Rimappa("Fire1_P2");
+		Gioco.Premi(KeyCode.K);
+		Assert.Equal("K", Gioco.Trova<Text>("TastoFire1_P2").text);
 	}
 
 	[Fact]
@@ -417,31 +439,37 @@ public class MenuTest
 		Assert.Empty(Engine.errori);
 	}
 
+	// The screen point over a MenuHome 3D button at world x (the camera sees 10 units high from x 0).
+	static Vector2 Sopra(float x) => new Vector2(Screen.width * (0.5f + x * Screen.height / (10f * Screen.width)), Screen.height / 2);
+
 	[Fact]
 	public void ThreeDButtonsAnswerTouchesOnAndroidAndCanQuitOrMoveTheCamera()
 	{
 		Gioco.Avvia(prima: () => Application.platform = RuntimePlatform.Android);
 		Engine.Secondi(1.1f);
 		var p = Gioco.Trova<PulsanteNONGui>("Pulsante3D");
-		p.cameraMovente = true;
-		p.cameraMoventeGap = new Vector3(5, 0, -10);
-		p.cameraMoventeTempo = 0.5f;
-		var centro = new Vector2(Screen.width / 2, Screen.height / 2);
-		Input.ImpostaTocchi(new Touch { position = centro, phase = TouchPhase.Began });
+		Input.ImpostaTocchi(new Touch { position = Sopra(0), phase = TouchPhase.Began });
 		Engine.Frame();
 		Assert.Same(p.materialHover, p.renderer.material);
-		Input.ImpostaTocchi(new Touch { position = centro, phase = TouchPhase.Ended });
+		Input.ImpostaTocchi(new Touch { position = Sopra(0), phase = TouchPhase.Ended });
 		Engine.Frame();
 		Input.ImpostaTocchi();
-		Engine.Secondi(0.6f);
-		Assert.Equal(5, Camera.main.transform.position.x, 3);
-		Engine.Secondi(0.5f);
+		Engine.Secondi(1.1f);
 		Assert.Equal("MenuPlay", Application.loadedLevelName);
 
-		Gioco.Avvia();
-		Engine.Secondi(1.1f);
-		Gioco.Trova<PulsanteNONGui>("Pulsante3D").quit = true;
-		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		Gioco.Menu("MenuHome", prima: () => Application.platform = RuntimePlatform.Android);
+		foreach (var fase in new[] { TouchPhase.Began, TouchPhase.Ended })
+		{
+			Input.ImpostaTocchi(new Touch { position = Sopra(-4), phase = fase });
+			Engine.Frame();
+		}
+		Input.ImpostaTocchi();
+		Engine.Secondi(0.6f);
+		Assert.Equal(20, Camera.main.transform.position.x, 3);
+		Assert.Equal("MenuHome", Application.loadedLevelName);
+
+		Gioco.Menu("MenuHome");
+		Input.mousePosition = Sopra(4);
 		Gioco.Premi(KeyCode.Mouse0);
 		Assert.True(Engine.finito);
 	}

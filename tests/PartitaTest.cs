@@ -6,7 +6,7 @@ using Xunit;
 // Jobs 12 to 19: the match level "Prova", entered from the menus as a player does.
 public class PartitaTest
 {
-	public static ControllerLivello Partita(bool cpu = true, float skill = 0, int round = -1, bool tournament = false, System.Action<Controller> prima = null, int mondo = 0)
+	public static ControllerLivello Partita(bool cpu = true, float skill = 0, int round = 0, bool tournament = false, System.Action<Controller> prima = null, int mondo = 0)
 	{
 		var c = Gioco.Menu("MenuHome");
 		c.round = round;
@@ -88,6 +88,7 @@ public class PartitaTest
 		Assert.Equal(attese, G(l, 0).vite);
 		Assert.Equal(attese, G(l, 1).vite);
 		Assert.True(l.tournament);
+		Assert.True(G(l, 1).cpu);
 		Assert.True(l.mondo[Gioco.Controller().mondoTournament].activeSelf);
 		Assert.Equal(Gioco.Controller().personaggioAvversario, G(l, 1).personaggio);
 
@@ -137,7 +138,7 @@ public class PartitaTest
 	public void PauseOnAndroidSwapsTheTouchZones()
 	{
 		Gioco.Menu("MenuHome", prima: () => Application.platform = RuntimePlatform.Android);
-		Gioco.Controller().round = -1;
+		Gioco.Controller().round = 0;
 		Gioco.Vai("MenuFreePlay");
 		Gioco.Vai("Prova");
 		var l = Gioco.Trova<ControllerLivello>("111_ControllerLivello");
@@ -204,6 +205,7 @@ public class PartitaTest
 		float difesa = p2.difesa, attacco = p1.attacco;
 		Tieni(KeyCode.Mouse0, 1.2f);
 		Assert.True(l.haSparato);
+		Assert.True(p2.transform.position.x > 3.2f);
 		float colpo = 2 * (1 - difesa) * (1 + attacco), persi = 100 - p2.vita;
 		Assert.True(persi > 0);
 		Assert.Equal(0, persi / colpo - System.MathF.Round(persi / colpo), 2);
@@ -226,6 +228,29 @@ public class PartitaTest
 		Assert.True(l.haSaltato);
 		Assert.True(p1.transform.position.y > 3);
 		Assert.Empty(Engine.errori);
+	}
+
+	/// <summary>Walks the player off the ring's edge with this key and dodges while falling, which jumps.</summary>
+	static void SaltaDalBordo(Giocatore p, KeyCode verso)
+	{
+		Input.ImpostaTasto(verso, true);
+		for (int i = 0; i < 300 && p.IsGrounded(); i++) Engine.Frame();
+		Input.ImpostaTasto(verso, false);
+		Gioco.Premi(KeyCode.Mouse1);
+	}
+
+	[Fact]
+	public void AJumpOffTheRingsEdgeIsPulledBackByTheSavingPoint()
+	{
+		var l = InGioco();
+		var p1 = G(l, 0);
+		p1.transform.position = new Vector3(0, 0.5f, 8);
+		SaltaDalBordo(p1, KeyCode.W);
+		Assert.True(p1.saltato);
+		Engine.Secondi(2);
+		Assert.InRange(p1.transform.position.z, 6, 10);
+		Assert.Equal(0.5f, p1.transform.position.y, 1);
+		Assert.Equal(2, p1.vite);
 	}
 
 	[Fact]
@@ -316,10 +341,19 @@ public class PartitaTest
 
 		Engine.Secondi(5);
 		Posiziona(l);
+		p1.vita = 100;
 		Lancia(p1, "ArmaMina");
 		var mina = p1.minaObj.GetComponent<Mina>();
 		Assert.True(p1.minaObj.activeSelf);
 		Assert.False(mina.attiva);
+		Engine.Secondi(3.1f);
+		Assert.Equal(100 - 70 * (1 - p1.difesa), p1.vita, 3);
+		Assert.False(p1.minaObj.activeSelf);
+
+		Engine.Secondi(5);
+		Posiziona(l);
+		Lancia(p1, "ArmaMina");
+		p1.transform.position = new Vector3(-8, 0.5f, -8);
 		p2.transform.position = p1.minaObj.transform.position + new Vector3(0, 0, 3);
 		Engine.Secondi(3.1f);
 		Assert.True(mina.attiva);
@@ -340,6 +374,22 @@ public class PartitaTest
 		Assert.True(p1.bombaObj.GetComponent<Bomba>().esplosione.activeSelf);
 		Assert.Equal(100 - 100 * (1 - p2.difesa), p2.vita, 1);
 		Assert.Empty(Engine.errori);
+	}
+
+	[Fact]
+	public void TheLaserBouncesOffWhatItHits()
+	{
+		var l = Partita(cpu: false, mondo: 1);
+		Engine.Secondi(4.8f);
+		var p1 = G(l, 0);
+		p1.transform.position = new Vector3(-3, 0.5f, -8);
+		Engine.Frame();
+		Lancia(p1, "ArmaLaser");
+		var laser = p1.laserObj.transform;
+		Assert.True(laser.forward.x > 0.9f);
+		Engine.Secondi(0.6f);
+		Assert.True(laser.forward.x < -0.9f);
+		Assert.True(p1.laserObj.activeSelf && laser.position.x < -1.5f);
 	}
 
 	[Fact]
@@ -423,7 +473,7 @@ public class PartitaTest
 		Assert.Equal("8", l.scrittaExp.text);
 		Assert.Equal(8, c.bulloniDaAssegnare);
 		Assert.Equal(8, c.expDaAssegnare);
-		Assert.Equal(-1, c.round);
+		Assert.Equal(0, c.round);
 		Engine.Secondi(3);
 		Assert.Equal(0.0001f, Time.timeScale);
 		Engine.Secondi(3);
@@ -474,7 +524,7 @@ public class PartitaTest
 	}
 
 	[Fact]
-	public void TheCpuAttacksDodgesDangerSeeksBonusesAndSwims()
+	public void TheCpuAttacksUsesSpecialsAndSeeksTheBonusThatAppears()
 	{
 		var l = InGioco(cpu: true, skill: 1);
 		var cpu = G(l, 1);
@@ -487,60 +537,62 @@ public class PartitaTest
 		Assert.False(cpu.munizioneGhiaccio);
 		Assert.True(cpu.frozenOrbObj.activeSelf);
 
-		var pericolo = Scatola("Pericolo", cpu.transform.position, "PericoloCPU");
-		Engine.Frame();
-		Assert.True(cpu.immobile);
-		Assert.True(cpu.mesh.animation.IsPlaying("Schivata"));
-		pericolo.SetActive(false);
-
-		cpu.BonusAttivo(GameObject.FindGameObjectsWithTag("WaypointBonus")[0].transform);
-		l.bonusAttivo = true;
+		for (int i = 0; i < 800 && !l.bonusAttivo; i++) Engine.Frame();
+		var bonus = l.listaBonus.Single(b => b.activeSelf);
 		Engine.Frame();
 		Assert.True(cpu.cercaBonusCPU);
-		Assert.Equal(new Vector3(0, 0.5f, 4), cpu.bersaglioCPU.position);
-		l.bonusAttivo = false;
+		Assert.Equal(bonus.transform.position, cpu.bersaglioCPU.position);
+		for (int i = 0; i < 500 && bonus.activeSelf; i++) Engine.Frame();
 		Engine.Frame();
+		Assert.False(cpu.cercaBonusCPU);
 		Assert.Equal(cpu.centro.transform.position, cpu.bersaglioCPU.position);
+	}
+
+	[Fact]
+	public void TheCpuDodgesAFallingBoulderAndSensesAWallAhead()
+	{
+		var l = Partita(skill: 1, mondo: 3);
+		Engine.Secondi(4.8f);
+		var cpu = G(l, 1);
+		var catapulta = Gioco.Trova<Catapulta>("Catapulta");
+		for (int i = 0; i < 400 && !(catapulta.masso.activeSelf && catapulta.masso.transform.position.y < 2.5f); i++) Engine.Frame();
+		float x = catapulta.transform.position.x;
+		cpu.transform.position = new Vector3(x + 0.5f, 0.5f, catapulta.transform.position.z);
+		for (int i = 0; i < 30 && !cpu.immobile; i++) Engine.Frame();
+		Assert.True(cpu.mesh.animation.IsPlaying("Schivata"));
+		Engine.Secondi(0.4f);
+		Assert.True(cpu.transform.position.x > x + 1.5f);
+
+		cpu.transform.position = new Vector3(-9.5f, 0.5f, 0);
+		Engine.Frame();
+		Engine.Frame();
+		Assert.True(cpu.bordo);
 
 		cpu.spostamentoCPU = true;
 		cpu.transform.position = new Vector3(-2, 0.5f, 0);
 		Scatola("Muro", new Vector3(-1.2f, 0.5f, 0), "Untagged").GetComponent<BoxCollider>().isTrigger = false;
 		Engine.Frame();
 		Assert.True(cpu.davantiOccupato);
-
-		var mare = Scatola("Mare", cpu.transform.position, "MareDanni");
-		mare.GetComponent<BoxCollider>().size = new Vector3(3, 3, 3);
-		cpu.transform.position = new Vector3(cpu.transform.position.x, 0.6f, cpu.transform.position.z);
-		Engine.Frame();
-		Engine.Frame();
-		Assert.True(cpu.spostamentoCPU);
-		Assert.True(cpu.vita < 100 || cpu.scudo);
 	}
 
 	[Fact]
-	public void TutorialShotsSendPlayerOneBackAndTheSaverCatchesAFall()
+	public void ADrowningCpuStrokesUpAndSwimsForTheRaft()
 	{
-		Gioco.Menu("MenuHome");
-		Gioco.Vai("MenuTournament");
-		Engine.Frame();
-		var l = Gioco.Trova<ControllerLivello>("111_ControllerLivello");
-		var p1 = G(l, 0);
-		l.tutorialOggetti[0].SetActive(false);
-		l.tutorialOggetti[2].SetActive(true);
-		var colpo = Gioco.Trova<MunizioneTutorial>("ColpoTutorial");
-		Engine.Secondi(0.5f);
-		Assert.Equal(1.5f, colpo.transform.position.x, 1);
-		p1.transform.position = new Vector3(0, 0.5f, -3);
-		Engine.Secondi(0.6f);
-		Assert.Equal(l.tutorial3Pos[0].position, p1.transform.position);
-		Assert.True(colpo.transform.position.x > 2);
-
-		l.tutorialOggetti[3].SetActive(true);
-		p1.transform.position = new Vector3(0, -4.5f, 12);
-		Engine.Frame();
-		Assert.Equal(l.tutorial4Pos[0].position, p1.transform.position);
-		var saver = Gioco.Trova<TutorialSaver>("Salvataggio");
-		Assert.True(saver.puff.activeSelf && saver.audio.isPlaying);
+		var l = Partita(skill: 1, mondo: 5);
+		var cpu = G(l, 1);
+		var rifugio = GameObject.FindGameObjectWithTag("WaypointSicuro").transform;
+		for (int i = 0; i < 1500 && cpu.bersaglioCPU.position != rifugio.position; i++) Engine.Frame();
+		Assert.Equal(rifugio.position, cpu.bersaglioCPU.position);
+		float bracciata = 0, versoIlRifugio = 180;
+		for (int i = 0; i < 25; i++)
+		{
+			Engine.Frame();
+			bracciata = System.Math.Max(bracciata, cpu.GetComponent<Rigidbody>().velocity.y);
+			var meta = rifugio.position - cpu.transform.position;
+			versoIlRifugio = System.Math.Min(versoIlRifugio, Vector3.Angle(cpu.direzione, new Vector3(meta.x, 0, meta.z)));
+		}
+		Assert.True(bracciata >= 3.9f);
+		Assert.True(versoIlRifugio < 5);
 	}
 
 	[Fact]
@@ -562,26 +614,44 @@ public class PartitaTest
 		Engine.Secondi(24);
 		Assert.False(p1.noInput);
 		Assert.Equal("REACH THE\nRED CROSS.", G(l, 1).balloonScritta.text);
+		Assert.Null(GameObject.FindGameObjectWithTag("Shuriken"));
 
 		p1.transform.position = new Vector3(3, 0.5f, -3);
 		Engine.Secondi(1);
 		Assert.True(l.tutorialOggetti[1].activeSelf && !l.tutorialOggetti[0].activeSelf);
 		Engine.Secondi(12);
 		Assert.False(p1.noInput);
+		// Off the target's line: the shots home on it (tag "Attira").
 		Tieni(KeyCode.D, 0.1f);
-		p1.transform.position = new Vector3(-1, 0.5f, 0);
+		p1.transform.position = new Vector3(-1, 0.5f, -1.5f);
 		Tieni(KeyCode.Mouse0, 1.5f);
 		Engine.Secondi(4);
 		Assert.True(l.tutorialOggetti[2].activeSelf);
 		Engine.Secondi(5);
+		// Walking into the sensei's shot sends the player back.
+		Input.ImpostaTasto(KeyCode.D, true);
+		for (int i = 0; i < 100 && p1.transform.position.x < -2; i++) Engine.Frame();
+		Input.ImpostaTasto(KeyCode.D, false);
+		for (int i = 0; i < 150 && p1.transform.position != l.tutorial3Pos[0].position; i++) Engine.Frame();
+		Assert.Equal(l.tutorial3Pos[0].position, p1.transform.position);
 		for (int i = 0; i < 3; i++) { Gioco.Premi(KeyCode.Mouse1); Engine.Secondi(0.5f); }
 		Engine.Secondi(1);
 		Assert.True(l.tutorialOggetti[3].activeSelf);
 		Engine.Secondi(13);
 		Assert.True(l.tutSalto);
-		p1.transform.position = new Vector3(-3, 3, 0);
-		Engine.Frame();
-		Gioco.Premi(KeyCode.Mouse1);
+		// Off the edge without a jump, the saver puts the player back; with a dodge while falling, the
+		// player jumps and the step ends.
+		Input.ImpostaTasto(KeyCode.A, true);
+		for (int i = 0; i < 300 && p1.transform.position.y > -1; i++) Engine.Frame();
+		Input.ImpostaTasto(KeyCode.A, false);
+		for (int i = 0; i < 100 && p1.transform.position != l.tutorial4Pos[0].position; i++) Engine.Frame();
+		Assert.Equal(l.tutorial4Pos[0].position, p1.transform.position);
+		var saver = Gioco.Trova<TutorialSaver>("Salvataggio");
+		Assert.True(saver.puff.activeSelf && saver.audio.isPlaying);
+		Assert.True(l.tutSalto);
+		Engine.Secondi(0.5f);
+		SaltaDalBordo(p1, KeyCode.A);
+		Assert.False(l.tutSalto);
 		Engine.Secondi(2);
 		Assert.True(l.tutorialOggetti[4].activeSelf);
 		Engine.Secondi(6);
@@ -595,5 +665,36 @@ public class PartitaTest
 		Assert.Equal(-1, c.round);
 		Assert.Equal("MenuPlay", Application.loadedLevelName);
 		Assert.Empty(Engine.errori);
+	}
+
+	[Fact]
+	public void TrainingIsATournamentMatchAgainstTheCpuThatOpensTheFirstRound()
+	{
+		var c = Gioco.Menu("MenuHome");
+		c.round = -1;
+		// A minute in the menus, so that the match ends late on the run's clock.
+		Engine.Secondi(60);
+		Gioco.Vai("MenuTournament");
+		Gioco.Trova<PulsanteUI>("PulsanteGioca").PulsanteCambiaLivello("Prova");
+		Engine.Frame();
+		var l = Gioco.Trova<ControllerLivello>("111_ControllerLivello");
+		var cpu = G(l, 1);
+		Engine.Secondi(6.2f);
+		Assert.True(l.tournament && cpu.cpu);
+		Assert.Equal("HIT HARD!", cpu.balloonScritta.text);
+		Tieni(KeyCode.D, 0.1f);
+		Input.ImpostaTasto(KeyCode.Mouse0, true);
+		for (int i = 0; i < 200 && cpu.vita == 100; i++) Engine.Frame();
+		Input.ImpostaTasto(KeyCode.Mouse0, false);
+		Assert.Contains(cpu.balloonScritta.text, new[] { "OUCH!", "AHI!" });
+		cpu.vite = 0;
+		cpu.vita = 0;
+		Engine.Secondi(5.5f);
+		Assert.True(l.menuVittoria.activeSelf);
+		Assert.Equal(0, c.round);
+		l.PulsanteCambiaLivello("MenuHome");
+		Engine.Frame();
+		Engine.Frame();
+		Assert.True(Gioco.Trova<Button>("PulsanteMenuFreePlay").interactable);
 	}
 }
