@@ -619,6 +619,11 @@ public class Controller : MonoBehaviour
 
 		}
 
+		// The sums are rounded to tenths, so that e.g. 0.3f + 0.4f matches 0.7f below.
+		attacco = Mathf.Round(attacco * 10) / 10;
+		difesa = Mathf.Round(difesa * 10) / 10;
+		velocita = Mathf.Round(velocita * 10) / 10;
+
 		//Calcolo lunghezze blu
 		if (attacco == 0.1f) lunghezzaBlu[0] = 0.1f;
 		if (attacco == 0.2f) lunghezzaBlu[0] = 0.172f;

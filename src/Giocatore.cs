@@ -197,7 +197,6 @@ public void Awake() {
 IEnumerator Start ()  //Comincia parita
 {
 	android = controllerLivello.android;
-	velMax += velocitaStat*2;
 
 	if(android == false) { comandiTouchObj.SetActive(false); }
 
@@ -270,13 +269,15 @@ IEnumerator Start ()  //Comincia parita
 
 	if(controllerLivello.controller && controllerLivello.tournament) {
 		if(controllerLivello.controller.round <= 15 && cpu) {
-			attacco *= controllerLivello.controller.round/15; 
-			difesa *= controllerLivello.controller.round/15;
-			velocitaStat *= controllerLivello.controller.round/15;
+			attacco *= controllerLivello.controller.round/15f; 
+			difesa *= controllerLivello.controller.round/15f;
+			velocitaStat *= controllerLivello.controller.round/15f;
 		}
 	}
 
 	if(difesa == 1) { difesa = 0.94f; }
+	velMax += velocitaStat*2;
+	velMaxIniziale = velMax;
 }
 	
 void FixedUpdate ()  //Applica forza nella direzione
@@ -1089,7 +1090,7 @@ void OnTriggerEnter (Collider other)
 	if(other.gameObject.tag == "Acqua") { spruzzi[1].particleSystem.Play(); spruzzi[2].particleSystem.Play();
 			spruzzi[0].transform.position = new Vector3(transform.position.x, transform.position.y -0.25f, transform.position.z); spruzzi[0].SetActive(true); audio.clip = suoni[14]; audio.Play(); }
 		
-	if (other.gameObject.tag == "FondoMortale") { StartCoroutine(Morto()); } //Cadi da qualcosa di mortale
+	if (other.gameObject.tag == "FondoMortale" && morto == false) { StartCoroutine(Morto()); } //Cadi da qualcosa di mortale
 	if (other.gameObject.tag == "Croce") { StartCoroutine(Croce()); other.gameObject.SetActive(false); }
 	if (other.gameObject.tag == "Cuore") { StartCoroutine(Cuore()); other.gameObject.SetActive(false); }
 	if (other.gameObject.tag == "Flash") { Flash(); other.gameObject.SetActive(false); }

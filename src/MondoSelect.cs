@@ -19,6 +19,11 @@ public class MondoSelect : MonoBehaviour
         if (GameObject.FindGameObjectWithTag("Controller"))
         {
             controller = (Controller)GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
+        }
+        else
+        {
+            enabled = false;
+            return;
         }//endif
         if (iniziaRandom)
         {

@@ -212,6 +212,11 @@ public class MenuTest
 			Assert.True(Gioco.Trova<MondoSelect>("Mondi").mondi[c.mondoFreePlay].activeSelf);
 		}
 		Assert.True(visti.Count > 2);
+
+		Object.Destroy(c.gameObject);
+		Gioco.Vai("MenuFreePlay");
+		Engine.Secondi(0.1f);
+		Assert.DoesNotContain(Engine.errori, e => e.Contains("MondoSelect"));
 	}
 
 	[Fact]
@@ -235,6 +240,9 @@ public class MenuTest
 		p.CambiaPersonaggio(1);
 		Assert.Equal(0, c.personaggio);
 
+		c.cappello = 5;
+		Engine.Frame();
+		Assert.Equal(0.532f, p.barre[1].fillAmount);
 		c.cappello = 2;
 		Engine.Frame();
 		Assert.True(p.meshCappelli[2].activeSelf);

@@ -65,6 +65,7 @@ public class PartitaTest
 		Assert.True(l.musica.isPlaying);
 		Engine.Frame();
 		Assert.Equal("x2", G(l, 0).scrittaVite.text);
+		Assert.Equal(6, G(l, 0).velMax);
 		Assert.Equal(2, G(l, 1).vite);
 		Assert.Equal("Personaggio3", G(l, 0).meshVera.GetComponent<SkinnedMeshRenderer>().sharedMesh.name);
 		Assert.True(l.conta[0].activeSelf);
@@ -91,6 +92,9 @@ public class PartitaTest
 		Assert.True(G(l, 1).cpu);
 		Assert.True(l.mondo[Gioco.Controller().mondoTournament].activeSelf);
 		Assert.Equal(Gioco.Controller().personaggioAvversario, G(l, 1).personaggio);
+		float attacco = G(l, 1).attacco;
+		G(l, 1).CalcolaStatistiche();
+		Assert.Equal(G(l, 1).attacco * 12 / 15, attacco, 4);
 
 		l = Partita(cpu: false);
 		Engine.Frame();
@@ -454,6 +458,12 @@ public class PartitaTest
 		Assert.Equal(100, p1.vita);
 		Assert.Equal(0.5f, p1.transform.position.y, 1);
 		Assert.False(p1.morto);
+
+		p1.vita = 0;
+		p1.transform.position = new Vector3(-15, -8, 0);
+		Engine.Secondi(2);
+		Assert.Equal(0, p1.vite);
+		Assert.False(l.vinto2);
 	}
 
 	[Fact]

@@ -195,6 +195,7 @@ namespace UnityEngine
 			return a + d * Clamp01(t);
 		}
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
+		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 	}
 
 	public struct Color
