@@ -329,7 +329,7 @@ public class ControllerLivello : MonoBehaviour {
 		}
 		
 		//Musica
-		if(controller.noMusica && !musica.mute) {
+		if(controller && controller.noMusica && !musica.mute) {
 			musica.mute = true;
 		}
 		
@@ -616,21 +616,21 @@ public class ControllerLivello : MonoBehaviour {
 				int personaggioId = personaggioVincitore;
 				//Nomi
 				if(personaggioId == 0) {
-					scrittaVinto.text = "ROUNDUDE \nVINCE!";
+					scrittaVinto.text = "ROUNDUDE \nWINS!";
 				} else if(personaggioId == 1) {
-					scrittaVinto.text = "BIGBEAK \nVINCE!";
+					scrittaVinto.text = "BIGBEAK \nWINS!";
 				} else if(personaggioId == 2) {
-					scrittaVinto.text = "BAFFALO \nVINCE!";
+					scrittaVinto.text = "BAFFALO \nWINS!";
 				} else if(personaggioId == 3) {
-					scrittaVinto.text = "PHANTOM \nVINCE!";
+					scrittaVinto.text = "PHANTOM \nWINS!";
 				} else if(personaggioId == 4) {
-					scrittaVinto.text = "CHIBIBOT \nVINCE!";
+					scrittaVinto.text = "CHIBIBOT \nWINS!";
 				} else if(personaggioId == 5) {
-					scrittaVinto.text = "PATCHEYE \nVINCE!";
+					scrittaVinto.text = "PATCHEYE \nWINS!";
 				} else if(personaggioId == 6) {
-					scrittaVinto.text = "FATTY \nVINCE!";
+					scrittaVinto.text = "FATTY \nWINS!";
 				} else if(personaggioId == 7) {
-					scrittaVinto.text = "WISEMAN \nVINCE!";
+					scrittaVinto.text = "WISEMAN \nWINS!";
 				}
 			}
 			if(vinto2) {
@@ -639,17 +639,17 @@ public class ControllerLivello : MonoBehaviour {
 				if(personaggioId == 0) {
 					scrittaVinto.text = "ROUNDUDE \nWINS!";
 				} else if(personaggioId == 1) {
-					scrittaVinto.text = "BIGBEAK \nVINCE!";
+					scrittaVinto.text = "BIGBEAK \nWINS!";
 				} else if(personaggioId == 2) {
-					scrittaVinto.text = "BAFFALO \nVINCE!";
+					scrittaVinto.text = "BAFFALO \nWINS!";
 				} else if(personaggioId == 3) {
-					scrittaVinto.text = "PHANTOM \nVINCE!";
+					scrittaVinto.text = "PHANTOM \nWINS!";
 				} else if(personaggioId == 4) {
-					scrittaVinto.text = "CHIBIBOT \nVINCE!";
+					scrittaVinto.text = "CHIBIBOT \nWINS!";
 				} else if(personaggioId == 5) {
-					scrittaVinto.text = "PATCHEYE \nVINCE!";
+					scrittaVinto.text = "PATCHEYE \nWINS!";
 				} else if(personaggioId == 6) {
-					scrittaVinto.text = "FATTY \nVINCE!";
+					scrittaVinto.text = "FATTY \nWINS!";
 				} else if(personaggioId == 7) {
 					scrittaVinto.text = "WISEMAN \nWINS!";
 				}

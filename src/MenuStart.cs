@@ -535,16 +535,16 @@ public class Shake : MonoBehaviour {
 
   public virtual void Update () {
     // All three axes get the same sine, so the object moves along its local diagonal, each
-    // coordinate between -1 and 1.
-    float localAssignment = Mathf.Sin(Time.time * speed);
+    // coordinate between -amount and amount.
+    float localAssignment = Mathf.Sin(Time.time * speed) * amount;
     Vector3 localObj = transform.localPosition;
     localObj.x = localAssignment;
     transform.localPosition = localObj;
-    localAssignment = Mathf.Sin(Time.time * speed);
+    localAssignment = Mathf.Sin(Time.time * speed) * amount;
     Vector3 localObj3 = transform.localPosition;
     localObj3.z = localAssignment;
     transform.localPosition = localObj3;
-    localAssignment = Mathf.Sin(Time.time * speed);
+    localAssignment = Mathf.Sin(Time.time * speed) * amount;
     Vector3 localObj5 = transform.localPosition;
     localObj5.y = localAssignment;
     transform.localPosition = localObj5;
@@ -833,7 +833,9 @@ public class Zattera : MonoBehaviour {
   }
 
   public virtual void AlzaAcqua () {
-    // MuoviSmooth on mareContainer stays off while the water is raised.
+    // MuoviSmooth on mareContainer stays off while the water is raised, and a lowering still
+    // waiting to bring back the coast and MuoviSmooth is stopped.
+    StopAllCoroutines();
     costa.SetActive(false);
     (mareContainer.GetComponent(typeof(MuoviSmooth)) as MuoviSmooth).enabled = false;
     // Rises 3 units over 5 s; lowering takes 7 s.
@@ -843,7 +845,7 @@ public class Zattera : MonoBehaviour {
 
   /// <summary>
   /// alzata is cleared before the first yield, so the state flips as soon as Acqua starts the
-  /// coroutine. The coast returns after 1 s and MuoviSmooth after 6 s.
+  /// coroutine. The coast returns after 1 s and MuoviSmooth after 6 s, unless the water rises first.
   /// </summary>
   public virtual IEnumerator AbbassaAcqua () {
     alzata = false;

@@ -29,6 +29,7 @@ public class Player : MonoBehaviour
 	public float tempoInAria;
 	private float distToGround;
 	private float timerBoost;
+	private bool boostAttivo;
 
 	public virtual void Start ()
 	{
@@ -115,7 +116,9 @@ public class Player : MonoBehaviour
 		velAttuale.y = rigidbody.velocity.y;
 		velAttuale.z = rigidbody.velocity.z;
 		
-		if(!IsGrounded())
+		if(boostAttivo)
+			dampingDirezione = 0;
+		else if(!IsGrounded())
 			dampingDirezione = dampingAria;
 		else
 			dampingDirezione = dampingTerra;
@@ -193,7 +196,9 @@ public class Player : MonoBehaviour
 		// canBoost blocks a new one until the recharge ends.
 		velMax *= 2;
 		dampingDirezione = 0;
+		boostAttivo = true;
 		yield return new WaitForSeconds(1);
+		boostAttivo = false;
 		dampingDirezione = dampingTerra;
 		velMax /= 2;
 	}

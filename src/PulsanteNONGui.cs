@@ -78,6 +78,7 @@ public class PulsanteNONGui : MonoBehaviour
 						if(pulsanteGrafico && gameObject.renderer.material != material)
 							gameObject.renderer.material = material;				
 					}				
+					nome = null;
 				}			
 			}
 			else
@@ -86,6 +87,7 @@ public class PulsanteNONGui : MonoBehaviour
 				{
 					if(pulsanteGrafico && gameObject.renderer.material != material)
 						gameObject.renderer.material = material;
+					nome = null;
 				}
 			}
 		}	

@@ -477,7 +477,7 @@ public class PartitaTest
 		Engine.Secondi(1.5f);
 		Assert.True(l.vinto1);
 		Assert.True(G(l, 0).vinto);
-		Assert.Equal("ROUNDUDE \nVINCE!", l.scrittaVinto.text);
+		Assert.Equal("ROUNDUDE \nWINS!", l.scrittaVinto.text);
 		Assert.Same(G(l, 0).transform, Camera.main.GetComponent<SmoothFollow>().target);
 		Assert.True(l.fuoco.activeSelf);
 		Assert.Equal("8", l.scrittaExp.text);

@@ -238,6 +238,8 @@ namespace UnityEngine
 			return c;
 		}
 
+		public void StopAllCoroutines() => Engine.FermaCoroutine(this);
+
 		public static void print(object messaggio) => Debug.Log(messaggio);
 	}
 
