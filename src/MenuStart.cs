@@ -92,6 +92,11 @@ public class Pupazzo : MonoBehaviour {
     if(GameObject.FindGameObjectWithTag("Controller"))
       controller = GameObject.FindGameObjectWithTag("Controller").
         GetComponent(typeof(Controller)) as Controller;
+    // Without a Controller only the puppet with its own look (giocatore -2) has something to show.
+    if(!controller && giocatore != -2) {
+      enabled = false;
+      return;
+    }
     timerAnimazioni = 5;
     if(iniziaRandom) {
       controller.personaggio2 = Random.Range(0, meshLista.Length);

@@ -216,7 +216,7 @@ public class MenuTest
 		Object.Destroy(c.gameObject);
 		Gioco.Vai("MenuFreePlay");
 		Engine.Secondi(0.1f);
-		Assert.DoesNotContain(Engine.errori, e => e.Contains("MondoSelect"));
+		Assert.DoesNotContain(Engine.errori, e => e.Contains("MondoSelect") || e.Contains("Pupazzo"));
 	}
 
 	[Fact]
