@@ -35,8 +35,7 @@ public class AttivaDisattiva : MonoBehaviour
 	
 	public virtual void Attiva ()
 	{
-		bool x = true;
-		if(this.gameObject.renderer.enabled == x){
+		if(this.gameObject.renderer.enabled){
 			this.gameObject.renderer.enabled = false;
 		}else{
 		    this.gameObject.renderer.enabled = true;

@@ -33,12 +33,11 @@ public class AttivaDisattivaInsieme : MonoBehaviour
 	public virtual void Attiva ()
 	{
 		int j;
-		bool x = true;
 		for(j = 0; j < this.oggetti.Length; j++) {
 			this.oggetti[j].renderer.enabled = false;
 		}
 		// Every renderer was just disabled, so this branch always turns the current object on.
-		if(this.oggetti[this.i].renderer.enabled == x){
+		if(this.oggetti[this.i].renderer.enabled){
 			this.oggetti[this.i].renderer.enabled = false;
 		}else{
 		    this.oggetti[this.i].renderer.enabled = true;

@@ -29,13 +29,12 @@ public class Bomba : MonoBehaviour
 	{
 		// A bomb touching the opposing player disappears at once, which triggers the explosion in
 		// OnDisable.
-		int x = this.owner;
-		if((x == 0)){
+		if(this.owner == 0){
 			if(other.gameObject.tag == "Player2"){
 				this.gameObject.SetActive(false);
 			}
 		}
-		else if((x == 1)){
+		else if(this.owner == 1){
 			if(other.gameObject.tag == "Player1"){
 				this.gameObject.SetActive(false);
 			}
@@ -76,7 +75,6 @@ public class Bomba : MonoBehaviour
 	/// </summary>
 	public virtual void OnDisable ()
 	{
-		bool x = true;
 		this.triggerEsplosione.transform.position = this.transform.position;
 		this.triggerEsplosione.SetActive(true);
 		this.ombra.SetActive(false);
@@ -84,7 +82,7 @@ public class Bomba : MonoBehaviour
 		this.esplosione.SetActive(true);
 		if(this.esplosione.activeSelf){
 			this.esplosione.particleSystem.Play();
-			if(((AudioSource) this.esplosione.GetComponent(typeof(AudioSource))).enabled == x){
+			if(((AudioSource) this.esplosione.GetComponent(typeof(AudioSource))).enabled){
 				this.esplosione.audio.Play();
 			}
 		}

@@ -20,10 +20,10 @@ public class CameraY : MonoBehaviour
 		this.distanza = this.transform.position.x - this.centro.transform.position.x;
 		float campo = this.distanza * this.moltiplicatore;
 		Quaternion rotazione = this.transform.rotation;
-		Vector3 temp = rotazione.eulerAngles;
-		temp.y = campo;
+		Vector3 angoli = rotazione.eulerAngles;
+		angoli.y = campo;
 		// Only the y angle is replaced, keeping the current x and z rotation.
-		rotazione.eulerAngles = temp;
+		rotazione.eulerAngles = angoli;
 		this.transform.rotation = rotazione;
 	}
 }

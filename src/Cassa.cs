@@ -26,10 +26,9 @@ public class Cassa : MonoBehaviour
 		this.esplosioneNascita.SetActive(true);
 		this.esplosioneNascita.particleSystem.Play();
 		// The mesh starts below the surface so it can rise into place.
-		float x = -1.2f;
-		Vector3 t = this.cassaMesh.transform.localPosition;
-		t.y = x;
-		this.cassaMesh.transform.localPosition = t;
+		Vector3 posizione = this.cassaMesh.transform.localPosition;
+		posizione.y = -1.2f;
+		this.cassaMesh.transform.localPosition = posizione;
 		
 		
 		

@@ -56,14 +56,10 @@ public class Catapulta : MonoBehaviour
 		// The catapult moves to a random spot's x and z, keeping its own height, then drops the
 		// boulder from there.
 		int r = UnityEngine.Random.Range(0,this.posti.Length);
-		float t = this.posti[r].position.x;
-		Vector3 q = this.transform.position;
-		q.x = t;
-		this.transform.position = q;
-		float z = this.posti[r].position.z;
-		Vector3 q_1 = this.transform.position;
-		q_1.z = z;
-		this.transform.position = q_1;
+		Vector3 posizione = this.transform.position;
+		posizione.x = this.posti[r].position.x;
+		posizione.z = this.posti[r].position.z;
+		this.transform.position = posizione;
 		this.audio.clip = this.suoni[0];
 		this.audio.Play();
 		this.masso.transform.position = this.transform.position;

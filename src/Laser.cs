@@ -35,7 +35,7 @@ public class Laser : MonoBehaviour
         // Slot 0 holds the opposing player (owner 0 homes on Player2, owner 1 on Player1) and
         // stays null if that player is absent; every Attira object is appended after it.
         attiratori = new GameObject[1];
-        var agentePrima = GameObject.FindGameObjectsWithTag("Attira");
+        var oggettiAttira = GameObject.FindGameObjectsWithTag("Attira");
         {
             if (!((owner == 0) && GameObject.FindGameObjectWithTag("Player2")))
             {
@@ -49,7 +49,7 @@ public class Laser : MonoBehaviour
                 attiratori[0] = GameObject.FindGameObjectWithTag("Player2");
             }//endif
         }
-        attiratori = attiratori.Concat(agentePrima).ToArray();
+        attiratori = attiratori.Concat(oggettiAttira).ToArray();
         distanze = new float[attiratori.Length];
 
     }//endfunction Start
@@ -136,10 +136,8 @@ public class Laser : MonoBehaviour
         // reflection.
         if (!(transform.localEulerAngles.x == 0))
         {
-            int x;
-            x = 0;
             Vector3 angoli = transform.localEulerAngles;
-            angoli.x = x;
+            angoli.x = 0;
             transform.localEulerAngles = angoli;
         }//endif
     }

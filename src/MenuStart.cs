@@ -173,9 +173,8 @@ public class Pupazzo : MonoBehaviour {
 
   public virtual void CambiaAnimazione () {
     cambiaAnimazione = false;
-    int random = new int();
     // The upper bound is exclusive, so random is 0 or 1.
-    random = Random.Range(0, 2);
+    int random = Random.Range(0, 2);
     if(random == 0) {
       animation["Vittoria"].wrapMode = WrapMode.Once;
       animation.CrossFade("Vittoria", 0.2f);
@@ -189,13 +188,13 @@ public class Pupazzo : MonoBehaviour {
   public virtual void AggiornaRotazione (float angolo) {
     // Lerp with t = deltaTime closes about that fraction of the remaining gap each frame (about
     // 1.7% at 60 fps), so the turn eases in. A slider value of 0 faces the puppet to 180 degrees.
-    float localAssignment =
+    float angoloY =
       Mathf.Lerp(transform.rotation.eulerAngles.y, angolo + 180, Time.deltaTime);
-    Quaternion localObj = transform.rotation;
-    Vector3 localEulerAngles = localObj.eulerAngles;
-    localEulerAngles.y = localAssignment;
-    localObj.eulerAngles = localEulerAngles;
-    transform.rotation = localObj;
+    Quaternion rotazione = transform.rotation;
+    Vector3 angoli = rotazione.eulerAngles;
+    angoli.y = angoloY;
+    rotazione.eulerAngles = angoli;
+    transform.rotation = rotazione;
   }
 
   public virtual void CambiaAspetto () {
@@ -243,8 +242,7 @@ public class Pupazzo : MonoBehaviour {
   }
 
   public virtual void DisattivaCappelli () {
-    int i = new int();
-    for(i = 1; i < meshCappelli.Length; i++)
+    for(int i = 1; i < meshCappelli.Length; i++)
       if(meshCappelli[i].activeSelf)
         meshCappelli[i].SetActive(false);
   }
@@ -454,11 +452,11 @@ public class RotazioneOscilla : MonoBehaviour {
     // speed under slow motion. With velocita 90, gradi covers 360 in 4 s, one full swing of
     // ±angolo.y around the start angle.
     gradi = gradi + Time.deltaTime * velocita / Time.timeScale;
-    float localAssignment = 
+    float angoloY = 
       startRotation.y + Mathf.Sin(gradi/180*Mathf.PI) * angolo.y;
-    Vector3 localObj = transform.localEulerAngles;
-    localObj.y = localAssignment;
-    transform.localEulerAngles = localObj;
+    Vector3 angoli = transform.localEulerAngles;
+    angoli.y = angoloY;
+    transform.localEulerAngles = angoli;
   }
 }
 [System.Serializable]
@@ -541,18 +539,12 @@ public class Shake : MonoBehaviour {
   public virtual void Update () {
     // All three axes get the same sine, so the object moves along its local diagonal, each
     // coordinate between -amount and amount.
-    float localAssignment = Mathf.Sin(Time.time * speed) * amount;
-    Vector3 localObj = transform.localPosition;
-    localObj.x = localAssignment;
-    transform.localPosition = localObj;
-    localAssignment = Mathf.Sin(Time.time * speed) * amount;
-    Vector3 localObj3 = transform.localPosition;
-    localObj3.z = localAssignment;
-    transform.localPosition = localObj3;
-    localAssignment = Mathf.Sin(Time.time * speed) * amount;
-    Vector3 localObj5 = transform.localPosition;
-    localObj5.y = localAssignment;
-    transform.localPosition = localObj5;
+    float spostamento = Mathf.Sin(Time.time * speed) * amount;
+    Vector3 posizione = transform.localPosition;
+    posizione.x = spostamento;
+    posizione.z = spostamento;
+    posizione.y = spostamento;
+    transform.localPosition = posizione;
   }
 }
 
@@ -576,10 +568,9 @@ public class Shuriken : MonoBehaviour {
   }
 
   public virtual void Spawna () {
-    int random = new int();
     // Gives 0 to 3, so posIniziali needs four entries. Indices 0 and 1 send the shuriken along
     // (-1,0,-1), and 2 and 3 along (1,0,-1).
-    random = Random.Range(0, 4);
+    int random = Random.Range(0, 4);
     if(random == 0 || random == 1)
       miniShuriken.direzione = new Vector3(-1, 0, -1);
     else miniShuriken.direzione = new Vector3(1, 0, -1);
@@ -633,10 +624,10 @@ public class Teletrasporto : MonoBehaviour {
 
   public void OnTriggerEnter (Collider other) {
     if(other.gameObject.tag == "Player1" || other.gameObject.tag == "Player2")
-      StartCoroutine(Funzione(other.gameObject));
+      StartCoroutine(Teletrasporta(other.gameObject));
   }
 
-  public virtual IEnumerator Funzione (GameObject other) {
+  public virtual IEnumerator Teletrasporta (GameObject other) {
     other.gameObject.transform.position = uscita.transform.position;
     iTween.RotateTo(sportelloUscita, new Vector3(180, sportelloUscita.transform.eulerAngles.y, sportelloUscita.transform.eulerAngles.z), 0.6f);
     // The exit speed is exactly potenza, whatever the speed on entry.
@@ -724,12 +715,11 @@ public class TutorialSaver : MonoBehaviour {
 
   public void OnTriggerEnter (Collider other) {
     if(other.gameObject.tag == "Player1") {
-        float localAssignment = 0;
       // Only vertical velocity is cleared, so horizontal motion carries through the respawn.
-      Vector3 localObj = other.gameObject.rigidbody.velocity;
-      localObj.y = localAssignment;
+      Vector3 velocita = other.gameObject.rigidbody.velocity;
+      velocita.y = 0;
       other.gameObject.
-        rigidbody.velocity = localObj;
+        rigidbody.velocity = velocita;
       other.gameObject.transform.position = respawn.position;
       puff.SetActive(true);
       puff.particleSystem.Play();
@@ -805,23 +795,20 @@ public class Zattera : MonoBehaviour {
     // The raft rides up with the sea, drops back with it when it falls, and never goes below its
     // start height.
     if(mare.transform.position.y > transform.position.y) {
-      float localAssignment = mare.transform.position.y;
-      Vector3 localObj = transform.position;
-      localObj.y = localAssignment;
-      transform.position = localObj;
+      Vector3 posizione = transform.position;
+      posizione.y = mare.transform.position.y;
+      transform.position = posizione;
     }
     if(transform.position.y > mare.transform.position.y)
       if(transform.position.y > posIniziale) {
-      float localAssignment2 = mare.transform.position.y;
-        Vector3 localObj2 = transform.position;
-        localObj2.y = localAssignment2;
-        transform.position = localObj2;
+        Vector3 posizione = transform.position;
+        posizione.y = mare.transform.position.y;
+        transform.position = posizione;
       }
     if(transform.position.y < posIniziale) {
-      float localAssignment3 = posIniziale;
-      Vector3 localObj3 = transform.position;
-      localObj3.y = localAssignment3;
-      transform.position = localObj3;
+      Vector3 posizione = transform.position;
+      posizione.y = posIniziale;
+      transform.position = posizione;
     }
     // Q switches the water at any time.
     if(Input.GetKeyDown(KeyCode.Q))

@@ -43,7 +43,7 @@ public class Munizioni1 : MonoBehaviour
         // Slot 0 is the opponent (owner 0 homes on Player2, owner 1 on Player1), null if absent;
         // every Attira object follows it.
         attiratori = new GameObject[1];
-        var agentePrima = GameObject.FindGameObjectsWithTag("Attira");
+        var oggettiAttira = GameObject.FindGameObjectsWithTag("Attira");
         {
             if (!((owner == 0) && GameObject.FindGameObjectWithTag("Player2")))
             {
@@ -57,7 +57,7 @@ public class Munizioni1 : MonoBehaviour
                 attiratori[0] = GameObject.FindGameObjectWithTag("Player2");
             }//endif
         }
-        attiratori = attiratori.Concat(agentePrima).ToArray();
+        attiratori = attiratori.Concat(oggettiAttira).ToArray();
         distanze = new float[attiratori.Length];
 
     }//endfunction Start

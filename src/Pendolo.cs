@@ -12,19 +12,19 @@ public class Pendolo : MonoBehaviour
 		// The sine is written straight into a quaternion component, not an Euler angle, so angolo
 		// is a raw component size; Unity normalizes the quaternion on assignment, which keeps the
 		// result a valid rotation.
-		var deltaZ = Mathf.Sin(Time.time* speed.x) * angolo;
+		var deltaX = Mathf.Sin(Time.time* speed.x) * angolo;
 		var rotX = transform.localRotation;
-		rotX.x = deltaZ;		
+		rotX.x = deltaX;		
 		transform.localRotation = rotX;
 		
-		var deltaX = Mathf.Sin(Time.time* speed.y) * angolo;
+		var deltaY = Mathf.Sin(Time.time* speed.y) * angolo;
 		var rotY = transform.localRotation;
-		rotY.y = deltaX;		
+		rotY.y = deltaY;		
 		transform.localRotation = rotY;
 		
-		var deltaY = Mathf.Sin(Time.time* speed.z) * angolo;
+		var deltaZ = Mathf.Sin(Time.time* speed.z) * angolo;
 		var rotZ = transform.localRotation;
-		rotZ.z = deltaY;		
+		rotZ.z = deltaZ;		
 		transform.localRotation = rotZ;
 	}
 }

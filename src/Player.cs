@@ -145,18 +145,16 @@ public class Player : MonoBehaviour
 		
 		// The visible mesh follows direzioneObj at a third of that object's own turn rate, so the
 		// craft lags the stick and looks to drift.
-		var YDeltaSpinta = Mathf.LerpAngle(mesh.transform.localEulerAngles.y, direzioneObj.transform.localEulerAngles.y, Time.deltaTime * dampingDirezione* 0.5f);	
-		var botOrigarot = mesh.transform.localEulerAngles;
-		botOrigarot.y = YDeltaSpinta;
-		mesh.transform.localEulerAngles = botOrigarot;
+		var angoloY = Mathf.LerpAngle(mesh.transform.localEulerAngles.y, direzioneObj.transform.localEulerAngles.y, Time.deltaTime * dampingDirezione* 0.5f);	
+		var angoliMesh = mesh.transform.localEulerAngles;
+		angoliMesh.y = angoloY;
+		mesh.transform.localEulerAngles = angoliMesh;
 		
 		if(Physics.Raycast(transform.position, -Vector3.up, out hit, distToGround + 0.3f))
 		{
 			// Ground tagged "Fisico" does not tilt the craft to its slope.
 			if(hit.transform.tag != "Fisico")
 			{
-				Vector3 normale = hit.normal;
-				Quaternion slopeRot = bigMesh.transform.rotation;
 				Quaternion normRot = Quaternion.FromToRotation(Vector3.up, hit.normal);
 				bigMesh.transform.rotation = Quaternion.Slerp(bigMesh.transform.rotation, normRot, Time.deltaTime * 5);
 			}
@@ -169,18 +167,18 @@ public class Player : MonoBehaviour
 			
 			if(bigMesh.transform.eulerAngles.x != 0)
 			{
-				var complessiva1 = Mathf.LerpAngle(bigMesh.transform.eulerAngles.x, 0, Time.deltaTime * 2);
-				var deltaRot = bigMesh.transform.eulerAngles;
-				deltaRot.x = complessiva1;
-				bigMesh.transform.eulerAngles = deltaRot;
+				var angoloX = Mathf.LerpAngle(bigMesh.transform.eulerAngles.x, 0, Time.deltaTime * 2);
+				var angoli = bigMesh.transform.eulerAngles;
+				angoli.x = angoloX;
+				bigMesh.transform.eulerAngles = angoli;
 			}
 			
 			if(bigMesh.transform.eulerAngles.z != 0)
 			{
-				var complessiva1 = Mathf.LerpAngle(bigMesh.transform.eulerAngles.z, 0, Time.deltaTime * 2);
-				var deltaRot = bigMesh.transform.eulerAngles;
-				deltaRot.z = complessiva1;
-				bigMesh.transform.eulerAngles = deltaRot;
+				var angoloZ = Mathf.LerpAngle(bigMesh.transform.eulerAngles.z, 0, Time.deltaTime * 2);
+				var angoli = bigMesh.transform.eulerAngles;
+				angoli.z = angoloZ;
+				bigMesh.transform.eulerAngles = angoli;
 			}
 		}
 		

@@ -69,9 +69,6 @@ public class PulsanteNONGui : MonoBehaviour
 						
 						if(pulsanteGrafico && gameObject.renderer.material != material)
 							gameObject.renderer.material = material;
-						
-						if(pulsanteGrafico && gameObject.renderer.material != material)
-							gameObject.renderer.material = material;
 					}
 					else
 					{
