@@ -183,7 +183,7 @@ public class Controller : MonoBehaviour
 				// Pours pending exp at 3 * (rank + 1) per second, with rank capped at 10. Example:
 				// rank 4 gives 15 per second, so 14 pending exp takes about 0.93 s. It can go
 				// slightly negative; AggiungiExp resets it to 0.
-				expDaAssegnare = expDaAssegnare - ((1 * Time.deltaTime) * 3 * (ranking + 1));
+				expDaAssegnare = expDaAssegnare - (Time.deltaTime * 3 * (ranking + 1));
 				// Adds exactly what was just taken from the pending amount, so the slider gains
 				// the same total as the reward.
 				expSlider.value = expSlider.value + (valoreIniziale - expDaAssegnare);
@@ -663,11 +663,10 @@ public class Controller : MonoBehaviour
 
 	public void AumentaExp(float expOttenuta)
 	{
-		float toValue;
-		toValue = expSlider.value+expOttenuta;
+		float toValue = expSlider.value+expOttenuta;
 		// Animates the slider over 1 s; iTween calls TweenVariabile by name on each update, so
 		// that method name must stay as is.
-		iTween.ValueTo(gameObject, iTween.Hash("from", expSlider.value, "to", toValue, "time", (float) 1 , "onupdatetarget", gameObject, "onupdate", "TweenVariabile" ));
+		iTween.ValueTo(gameObject, iTween.Hash("from", expSlider.value, "to", toValue, "time", 1f, "onupdatetarget", gameObject, "onupdate", "TweenVariabile" ));
 	}
 
 	public void TweenVariabile(float newValue)
@@ -717,7 +716,7 @@ public class Controller : MonoBehaviour
 
 		// Difficulty = random 0..0.3 + round * 0.01, with round capped at 100, then clamped to
 		// 0..1. Example: round 20 gives 0.2 to 0.5.
-		difficoltaTournament = 0.0f + (Random.Range(0.00f, 0.30f) + ((float)roundMax * 0.01f));
+		difficoltaTournament = Random.Range(0.00f, 0.30f) + (roundMax * 0.01f);
 
 		difficoltaTournament = Mathf.Clamp(difficoltaTournament , 0 , 1);
 
@@ -743,8 +742,8 @@ public class Controller : MonoBehaviour
 
 		// Reward = 7 * (1 + difficulty) + round * 0.1, truncated. Example: difficulty 0.4 at round
 		// 20 gives 9.8 + 2 = 11.
-		expReward = (int)((7 * (1 + difficoltaTournament)) + ((float)roundMax * 0.1f));
-		bulloniReward = (int)((7 * (1 + difficoltaTournament)) + ((float)roundMax * 0.1f));
+		expReward = (int)((7 * (1 + difficoltaTournament)) + (roundMax * 0.1f));
+		bulloniReward = (int)((7 * (1 + difficoltaTournament)) + (roundMax * 0.1f));
 
 		scrittaExpReward.text = "" + expReward;
 		scrittaBulloniReward.text = "" + bulloniReward;

@@ -390,8 +390,7 @@ public class ControllerLivello : MonoBehaviour {
 	public virtual void AttivaLayout() {
 		layout.gameObject.SetActive(true);
 		layAttivo = true;
-		float alffa = 0.85f;
-		layout.color = new Color(layout.color.r, layout.color.g, layout.color.b, alffa);
+		layout.color = new Color(layout.color.r, layout.color.g, layout.color.b, 0.85f);
 	}
 	
 	
@@ -467,18 +466,15 @@ public class ControllerLivello : MonoBehaviour {
 	
 	
 	public virtual void MenuPausaIn() {
-		int nuovaScala = 0;
 		// Y scale is set to 0 before activation so the button grows from flat rather than flashing
 		// at full size.
-		pulsantiPausa[0].transform.localScale = new Vector3(pulsantiPausa[0].transform.localScale.x, nuovaScala, pulsantiPausa[0].transform.localScale.z);
+		pulsantiPausa[0].transform.localScale = new Vector3(pulsantiPausa[0].transform.localScale.x, 0, pulsantiPausa[0].transform.localScale.z);
 		pulsantiPausa[0].SetActive(true);
 		iTween.ScaleTo(pulsantiPausa[0], iTween.Hash("y", 1, "time", 0.5f, "ignoretimescale", true));
-		nuovaScala = 0;
-		pulsantiPausa[1].transform.localScale = new Vector3(pulsantiPausa[1].transform.localScale.x, nuovaScala, pulsantiPausa[1].transform.localScale.z);
+		pulsantiPausa[1].transform.localScale = new Vector3(pulsantiPausa[1].transform.localScale.x, 0, pulsantiPausa[1].transform.localScale.z);
 		pulsantiPausa[1].SetActive(true);
 		iTween.ScaleTo(pulsantiPausa[1], iTween.Hash("y", 1, "time", 0.5f, "ignoretimescale", true));
-		nuovaScala = 0;
-		pulsantiPausa[2].transform.localScale = new Vector3(pulsantiPausa[2].transform.localScale.x, nuovaScala, pulsantiPausa[2].transform.localScale.z);
+		pulsantiPausa[2].transform.localScale = new Vector3(pulsantiPausa[2].transform.localScale.x, 0, pulsantiPausa[2].transform.localScale.z);
 		pulsantiPausa[2].SetActive(true);
 		iTween.ScaleTo(pulsantiPausa[2], iTween.Hash("y", 1, "time", 0.5f, "ignoretimescale", true));
 	}
@@ -496,8 +492,8 @@ public class ControllerLivello : MonoBehaviour {
 	
 	public virtual void SpawnaBonus() {
 		// The spawn point is chosen uniformly. Update guarantees the list is not empty.
-		int casno = Random.Range(0, waypointBonus.Length);
-		esplosioneBonus.transform.position = waypointBonus[casno].transform.position;
+		int casWaypoint = Random.Range(0, waypointBonus.Length);
+		esplosioneBonus.transform.position = waypointBonus[casWaypoint].transform.position;
 		esplosioneBonus.SetActive(true);
 		esplosioneBonus.particleSystem.Play();
 		
@@ -524,7 +520,7 @@ public class ControllerLivello : MonoBehaviour {
 			casBonus = 8;
 		}
 		
-		listaBonus[casBonus].transform.position = waypointBonus[casno].transform.position;
+		listaBonus[casBonus].transform.position = waypointBonus[casWaypoint].transform.position;
 		listaBonus[casBonus].SetActive(true);
 		bonusAttivo = true;
 		
@@ -533,7 +529,7 @@ public class ControllerLivello : MonoBehaviour {
 		
 		// A CPU player 2 is told where the bonus appeared.
 		if(giocatori[1].cpu) {
-			giocatori[1].BonusAttivo(waypointBonus[casno].transform);
+			giocatori[1].BonusAttivo(waypointBonus[casWaypoint].transform);
 		}
 	}
 	
@@ -569,88 +565,84 @@ public class ControllerLivello : MonoBehaviour {
 		if(System.Enum.GetName(typeof(SystemLanguage), Application.systemLanguage) == "Italian") {
 			//Italiano
 			if(vinto1) {
-				int personaggioId = personaggioVincitore;
 				//Nomi
-				if(personaggioId == 0) {
+				if(personaggioVincitore == 0) {
 					scrittaVinto.text = "TIPOTONDO \nVINCE!";
-				} else if(personaggioId == 1) {
+				} else if(personaggioVincitore == 1) {
 					scrittaVinto.text = "BECCACCIO \nVINCE!";
-				} else if(personaggioId == 2) {
+				} else if(personaggioVincitore == 2) {
 					scrittaVinto.text = "BAFFALO \nVINCE!";
-				} else if(personaggioId == 3) {
+				} else if(personaggioVincitore == 3) {
 					scrittaVinto.text = "FANTOM \nVINCE!";
-				} else if(personaggioId == 4) {
+				} else if(personaggioVincitore == 4) {
 					scrittaVinto.text = "CHIBIBOT \nVINCE!";
-				} else if(personaggioId == 5) {
+				} else if(personaggioVincitore == 5) {
 					scrittaVinto.text = "OCCHIOROTTO \nVINCE!";
-				} else if(personaggioId == 6) {
+				} else if(personaggioVincitore == 6) {
 					scrittaVinto.text = "LARDOSO \nVINCE!";
-				} else if(personaggioId == 7) {
+				} else if(personaggioVincitore == 7) {
 					scrittaVinto.text = "VECCHIO SAGGIO \nVINCE!";
 				}
 			}
 			if(vinto2) {
-				int personaggioId = personaggioVincitore;
 				//Nomi
-				if(personaggioId == 0) {
+				if(personaggioVincitore == 0) {
 					scrittaVinto.text = "TIPOTONDO \nVINCE!";
-				} else if(personaggioId == 1) {
+				} else if(personaggioVincitore == 1) {
 					scrittaVinto.text = "BECCACCIO \nVINCE!";
-				} else if(personaggioId == 2) {
+				} else if(personaggioVincitore == 2) {
 					scrittaVinto.text = "BAFFALO \nVINCE!";
-				} else if(personaggioId == 3) {
+				} else if(personaggioVincitore == 3) {
 					scrittaVinto.text = "FANTOM \nVINCE!";
-				} else if(personaggioId == 4) {
+				} else if(personaggioVincitore == 4) {
 					scrittaVinto.text = "CHIBIBOT \nVINCE!";
-				} else if(personaggioId == 5) {
+				} else if(personaggioVincitore == 5) {
 					scrittaVinto.text = "OCCHIOROTTO \nVINCE!";
-				} else if(personaggioId == 6) {
+				} else if(personaggioVincitore == 6) {
 					scrittaVinto.text = "LARDOSO \nVINCE!";
-				} else if(personaggioId == 7) {
+				} else if(personaggioVincitore == 7) {
 					scrittaVinto.text = "VECCHIO SAGGIO \nVINCE!";
 				}
 			}
 		} else {
 			//Inglese
 			if(vinto1) {
-				int personaggioId = personaggioVincitore;
 				//Nomi
-				if(personaggioId == 0) {
+				if(personaggioVincitore == 0) {
 					scrittaVinto.text = "ROUNDUDE \nWINS!";
-				} else if(personaggioId == 1) {
+				} else if(personaggioVincitore == 1) {
 					scrittaVinto.text = "BIGBEAK \nWINS!";
-				} else if(personaggioId == 2) {
+				} else if(personaggioVincitore == 2) {
 					scrittaVinto.text = "BAFFALO \nWINS!";
-				} else if(personaggioId == 3) {
+				} else if(personaggioVincitore == 3) {
 					scrittaVinto.text = "PHANTOM \nWINS!";
-				} else if(personaggioId == 4) {
+				} else if(personaggioVincitore == 4) {
 					scrittaVinto.text = "CHIBIBOT \nWINS!";
-				} else if(personaggioId == 5) {
+				} else if(personaggioVincitore == 5) {
 					scrittaVinto.text = "PATCHEYE \nWINS!";
-				} else if(personaggioId == 6) {
+				} else if(personaggioVincitore == 6) {
 					scrittaVinto.text = "FATTY \nWINS!";
-				} else if(personaggioId == 7) {
+				} else if(personaggioVincitore == 7) {
 					scrittaVinto.text = "WISEMAN \nWINS!";
 				}
 			}
 			if(vinto2) {
-				int personaggioId = personaggioVincitore;
 				//Nomi
-				if(personaggioId == 0) {
+				if(personaggioVincitore == 0) {
 					scrittaVinto.text = "ROUNDUDE \nWINS!";
-				} else if(personaggioId == 1) {
+				} else if(personaggioVincitore == 1) {
 					scrittaVinto.text = "BIGBEAK \nWINS!";
-				} else if(personaggioId == 2) {
+				} else if(personaggioVincitore == 2) {
 					scrittaVinto.text = "BAFFALO \nWINS!";
-				} else if(personaggioId == 3) {
+				} else if(personaggioVincitore == 3) {
 					scrittaVinto.text = "PHANTOM \nWINS!";
-				} else if(personaggioId == 4) {
+				} else if(personaggioVincitore == 4) {
 					scrittaVinto.text = "CHIBIBOT \nWINS!";
-				} else if(personaggioId == 5) {
+				} else if(personaggioVincitore == 5) {
 					scrittaVinto.text = "PATCHEYE \nWINS!";
-				} else if(personaggioId == 6) {
+				} else if(personaggioVincitore == 6) {
 					scrittaVinto.text = "FATTY \nWINS!";
-				} else if(personaggioId == 7) {
+				} else if(personaggioVincitore == 7) {
 					scrittaVinto.text = "WISEMAN \nWINS!";
 				}
 			}
@@ -755,8 +747,8 @@ public class ControllerLivello : MonoBehaviour {
 			int bulloniPresi = 0;
 			//Se l'avversario è un cpu prenderemo più bulloni ed exp in base alla difficoltà 
 			if(giocatori[1].cpu && vinto1) {
-				expPresa = (int)( ((float)5) * (1 + giocatori[1].difficoltaCpu) );
-				bulloniPresi = (int)( ((float)5) * (1 + giocatori[1].difficoltaCpu) );
+				expPresa = (int)(5 * (1 + giocatori[1].difficoltaCpu));
+				bulloniPresi = (int)(5 * (1 + giocatori[1].difficoltaCpu));
 			} else {
 				expPresa = 5;
 				bulloniPresi = 5;
@@ -801,8 +793,7 @@ public class ControllerLivello : MonoBehaviour {
 	
 	public virtual IEnumerator MenuVittoria() {
 		//Layout fade
-		float valore = 0.0f;
-		layoutVittoria.color = new Color(layoutVittoria.color.r, layoutVittoria.color.g, layoutVittoria.color.b, valore);
+		layoutVittoria.color = new Color(layoutVittoria.color.r, layoutVittoria.color.g, layoutVittoria.color.b, 0);
 		layoutVittoria.gameObject.SetActive(true);
 		// The overlay goes from transparent to opaque over 1 s of real time, driven through
 		// LayoutVittoria.
@@ -814,8 +805,7 @@ public class ControllerLivello : MonoBehaviour {
 	
 	public virtual IEnumerator MenuSconfitta() {
 		//Layout fade
-		float valore = 0.0f;
-		layoutVittoria.color = new Color(layoutVittoria.color.r, layoutVittoria.color.g, layoutVittoria.color.b, valore);
+		layoutVittoria.color = new Color(layoutVittoria.color.r, layoutVittoria.color.g, layoutVittoria.color.b, 0);
 		layoutVittoria.gameObject.SetActive(true);
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 1, "onupdatetarget", gameObject, "onupdate", "LayoutVittoria", "ignoreTimeScale", true));
 		
@@ -1287,15 +1277,13 @@ public class ControllerLivello : MonoBehaviour {
 		giocatori[0].NascondiUI();
 		// The fader starts transparent and stays active and opaque at the end. The next FadeIn or
 		// a scene load clears it.
-		float alpha = 0.0f;
-		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, alpha);
+		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, 0);
 		layoutFader.gameObject.SetActive(true);
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", tempoFade, "onupdatetarget", gameObject, "onupdate", "Fader", "ignoreTimeScale", true));
 	}
 	
 	public virtual IEnumerator FadeIn(float tempoFade) {
-		float alpha = 1.0f;
-		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, alpha);
+		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, 1);
 		layoutFader.gameObject.SetActive(true);
 		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", tempoFade, "onupdatetarget", gameObject, "onupdate", "Fader", "ignoreTimeScale", true));
 		// The extra 0.1 s lets the tween reach 0 before the fader is hidden.
@@ -1303,7 +1291,7 @@ public class ControllerLivello : MonoBehaviour {
 		layoutFader.gameObject.SetActive(false);
 	}
 	
-	public virtual void Fader(float alffa) {
-		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, alffa);
+	public virtual void Fader(float alfa) {
+		layoutFader.color = new Color(layoutFader.color.r, layoutFader.color.g, layoutFader.color.b, alfa);
 	}
 }

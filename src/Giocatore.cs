@@ -186,11 +186,7 @@ private bool C;
 private bool Csu;
 
 public void Awake() {
-	#if UNITY_5_3
 	QualitySettings.vSyncCount = 0;
-	#else
-	QualitySettings.vSyncCount = 0;
-	#endif
    	Application.targetFrameRate = -1;
 }
 
@@ -302,7 +298,7 @@ void FixedUpdate ()  //Applica forza nella direzione
 		if(rallentatoSpecial) { rallentatoSpecial = false; }
 	}
 	if(Mathf.Abs(velAttuale.y) > velMax) { 
-		if(GetComponent<Rigidbody>().isKinematic == false) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y*0.9f, GetComponent<Rigidbody>().velocity.z); }
+		if(GetComponent<Rigidbody>().isKinematic == false) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y*0.9f, GetComponent<Rigidbody>().velocity.z); }
 	}
 
 }
@@ -310,16 +306,16 @@ void FixedUpdate ()  //Applica forza nella direzione
 // Update is called once per frame
 void Update ()
 {
-	cuori[3].fillAmount = ((vita - 75) / 25)*1 + 0;
-	cuori[2].fillAmount = ((vita - 50) / 25)*1 + 0;
-	cuori[1].fillAmount = ((vita - 25) / 25)*1 + 0;
-	cuori[0].fillAmount = ((vita - 0) / 25)*1 + 0;
+	cuori[3].fillAmount = (vita - 75) / 25;
+	cuori[2].fillAmount = (vita - 50) / 25;
+	cuori[1].fillAmount = (vita - 25) / 25;
+	cuori[0].fillAmount = vita / 25;
 
-	if(iconaGhiaccio.gameObject.activeSelf) { iconaGhiaccio.fillAmount = ((timerArmaGhiaccio - 5) / -5)*1 + 0; }
-	if(iconaMitraglia.gameObject.activeSelf) { iconaMitraglia.fillAmount = ((timerArmaGhiaccio - 5) / -5)*1 + 0; }
-	if(iconaLaser.gameObject.activeSelf) { iconaLaser.fillAmount = ((timerArmaGhiaccio - 5) / -5)*1 + 0; }
-	if(iconaMina.gameObject.activeSelf) { iconaMina.fillAmount = ((timerArmaGhiaccio - 5) / -5)*1 + 0; }
-	if(iconaBomba.gameObject.activeSelf) { iconaBomba.fillAmount = ((timerArmaGhiaccio - 5) / -5)*1 + 0; }
+	if(iconaGhiaccio.gameObject.activeSelf) { iconaGhiaccio.fillAmount = (timerArmaGhiaccio - 5) / -5; }
+	if(iconaMitraglia.gameObject.activeSelf) { iconaMitraglia.fillAmount = (timerArmaGhiaccio - 5) / -5; }
+	if(iconaLaser.gameObject.activeSelf) { iconaLaser.fillAmount = (timerArmaGhiaccio - 5) / -5; }
+	if(iconaMina.gameObject.activeSelf) { iconaMina.fillAmount = (timerArmaGhiaccio - 5) / -5; }
+	if(iconaBomba.gameObject.activeSelf) { iconaBomba.fillAmount = (timerArmaGhiaccio - 5) / -5; }
 
 	Munizioni();
 
@@ -328,22 +324,22 @@ void Update ()
 
 	//Stop tutto
 	if(esploso == false) {
-		if(Mathf.Abs(orizzontale) < 0.1f) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.9f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
+		if(Mathf.Abs(orizzontale) < 0.1f) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.9f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
 		if(Mathf.Abs(verticale) < 0.1f) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.9f); }
 		velAttuale.x = GetComponent<Rigidbody>().velocity.x;
 		velAttuale.y = GetComponent<Rigidbody>().velocity.y;
 		velAttuale.z = GetComponent<Rigidbody>().velocity.z;
-		if(Mathf.Abs(velAttuale.x) > velMax) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.9f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
-		if(Mathf.Abs(velAttuale.z) > velMax) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.9f); }
-		if(Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > velMax) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.5f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.5f); }
+		if(Mathf.Abs(velAttuale.x) > velMax) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.9f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
+		if(Mathf.Abs(velAttuale.z) > velMax) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.9f); }
+		if(Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > velMax) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.5f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.5f); }
 
-		if(rallentato && Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > (velMax*0.1f)) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.5f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.5f); }
-		if(rallentatoSpecial && Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > (velMax*0.1f)) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*varRallentatoSpecial, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*varRallentatoSpecial); }
+		if(rallentato && Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > (velMax*0.1f)) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.5f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.5f); }
+		if(rallentatoSpecial && Mathf.Sqrt((velAttuale.x*velAttuale.x) + (velAttuale.z*velAttuale.z)) > (velMax*0.1f)) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*varRallentatoSpecial, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*varRallentatoSpecial); }
 		if(immobile == true && rallentatoSpecial){ rallentatoSpecial = false; }
 	}
 	else {
-		if(Mathf.Abs(velAttuale.x) > (velMax*2)) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.95f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
-		if(Mathf.Abs(velAttuale.z) > (velMax*2)) { GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.95f); }
+		if(Mathf.Abs(velAttuale.x) > (velMax*2)) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x*0.95f, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z); }
+		if(Mathf.Abs(velAttuale.z) > (velMax*2)) { GetComponent<Rigidbody>().velocity = new Vector3 (GetComponent<Rigidbody>().velocity.x, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z*0.95f); }
 	}
 
 	//Si ghiaccia
@@ -636,8 +632,7 @@ void Update ()
 	}
 
 	if (!IsGrounded() && !(timerAria >= sogliaSalto) && !nascendo && !esploso && !saltato && !affoga && !immobile && !ghiacciato && !morto && Bgiu){ //Premi per schivata/salto
-		int suono;
-		suono = Random.Range(0,3);
+		int suono = Random.Range(0,3);
 	audio.clip = suoni[suono];
 	audio.Play();
 
@@ -663,7 +658,6 @@ void Update ()
 	if((rallentato && Asu && !immobile && !ghiacciato && !morto) || (A == false && !rallentatoSpecial)){ 
 		dampingDirezione = dampingIniziale;
 		rallentato = false;
-		dampingDirezione = dampingIniziale;
 		velocita = velocitaIniziale;
 	}
 
@@ -696,7 +690,6 @@ void Update ()
 		{ 
 			dampingDirezione = dampingIniziale;
 			rallentatoSpecial = false;
-			dampingDirezione = dampingIniziale;
 			if(controllerLivello.haSpecial == false) { controllerLivello.haSpecial = true; }
 			velocita = velocitaIniziale;
 			mesh.animation.Play("SparaCorsa");
@@ -788,16 +781,14 @@ IEnumerator ScalaIcona (GameObject oggetto, Vector3 scala, float tempoIngrandisc
 	
 public void Salto()  //Fa un salto
 {       
-	int a = 22;
-	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, a, GetComponent<Rigidbody>().velocity.z);
+	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 22, GetComponent<Rigidbody>().velocity.z);
 
 	saltato = true;
 }
 
 public IEnumerator SaltoNuvola (int saltoNuvola) //Salto a seconda della potenza della nuvola
 {
-	int a = saltoNuvola;
-	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, a, GetComponent<Rigidbody>().velocity.z);
+	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, saltoNuvola, GetComponent<Rigidbody>().velocity.z);
 	yield return new WaitForSeconds(0.1f);
 	saltato = true;
 }
@@ -809,7 +800,6 @@ public void Sparo()  //Crea la munizione a seconda di quali munizioni sono dispo
 
 	if(!controllerLivello.haSparato) { controllerLivello.haSparato = true; }
 
-	i = 0;
 	for(i=0; i < munizioni1.Length; i++)
 	{
 		if(munizioni1[i].activeSelf == false)
@@ -862,7 +852,6 @@ public void SparoMina()  //Crea la mina a seconda di quali munizioni sono dispon
 public void SparoMitraglia()  //Crea i 5 proiettili a seconda di quali munizioni sono disponibili
 {
 	int i;
-    i = 0;
 audio.clip = suoni[8];
 audio.Play();
 	for(i=0; i < munizioniMitraglia.Length; i++) { //Attiva tutti e 5
@@ -931,8 +920,7 @@ public void Munizioni()  //Metti a posto
 public void Nuoto()   //Nuota se è in acqua
 {
 
-	int a = 4;
-	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, a, GetComponent<Rigidbody>().velocity.z);
+	GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x, 4, GetComponent<Rigidbody>().velocity.z);
 }
 
 public IEnumerator Schivata()  //Esegue schivata
@@ -941,14 +929,12 @@ public IEnumerator Schivata()  //Esegue schivata
 
 	rallentato = false;
 	immobile = true;
-	int suonoDaFare;
-	suonoDaFare = Random.Range(0,3);
+	int suonoDaFare = Random.Range(0,3);
 	audio.clip = suoni[suonoDaFare];
 	audio.Play();
 	mesh.animation.Play("Schivata");
-	float direzioneObjEuler = direzioneObj.transform.eulerAngles.y;
 	Vector3 meshEuler = mesh.transform.eulerAngles; 
-	meshEuler.y = direzioneObjEuler;
+	meshEuler.y = direzioneObj.transform.eulerAngles.y;
 	mesh.transform.eulerAngles = meshEuler;
 	yield return new WaitForSeconds(0.05f);
 	if(riflesso) {riflesso.SetActive(false);}
@@ -1021,8 +1007,6 @@ void OnTriggerExit(Collider other)  //Altro
 	
 void OnTriggerEnter (Collider other) 
 	{
-	bool ld = true;
-
 	//Viene colpito
 
 		if(giocatore == 1) {
@@ -1080,7 +1064,7 @@ void OnTriggerEnter (Collider other)
 			StartCoroutine(CPU_SchivaVeloce());
 		}
 	}
-		if(cpu && schivaCPU == ld && other.gameObject.tag == "WaypointSicuro") { schivaCPU = false; }
+		if(cpu && schivaCPU && other.gameObject.tag == "WaypointSicuro") { schivaCPU = false; }
 
 
 	//Spruzzi d'acqua da sx a dx
@@ -1470,7 +1454,6 @@ public void Vinto()  //Effetto animazione vittoria
 	GetComponent<Rigidbody>().velocity = velocitaVinto;
 	direzioneObj.transform.forward = new Vector3(0, 0, -1);
 	mesh.transform.forward = new Vector3(0, 0, -1);
-	int a;
 	if(lingua == "Italian") {
 	switch (personaggio)
 	{
@@ -1501,36 +1484,35 @@ public void Vinto()  //Effetto animazione vittoria
 	}
 	} else
 	{
-	a = personaggio;
-	if(a == 0)
+	if(personaggio == 0)
 		{
 		StartCoroutine(Balloon("I'M SORRY...", 60));
 		}
-		else if(a == 1)
+		else if(personaggio == 1)
 		{
 		StartCoroutine(Balloon("CHIRP!", 60));
 		}
-		else if(a == 2)
+		else if(personaggio == 2)
 		{
 		StartCoroutine(Balloon("TAKE THIS\nSCOUNDREL!", 60));
 		}
-		else if(a == 3)
+		else if(personaggio == 3)
 		{
 		StartCoroutine(Balloon("I'M REALLY\nHAPPY.\nI THINK...", 60));
 		}
-		else if(a == 4)
+		else if(personaggio == 4)
 		{
 		StartCoroutine(Balloon("Bzzz...\nHOORAY!", 60));
 		}
-		else if(a == 5)
+		else if(personaggio == 5)
 		{
 		StartCoroutine(Balloon("YAHRRR!\nHOIST THE\nFLAG!", 60));
 		}
-		else if(a == 6)
+		else if(personaggio == 6)
 		{
 		StartCoroutine(Balloon("OINK! OINK!", 60));
 		}
-		else if(a == 7)
+		else if(personaggio == 7)
 		{
 		StartCoroutine(Balloon("WHY DID \nYOU FACED\nME?", 60));
 		}
@@ -1542,166 +1524,163 @@ public void CalcolaStatistiche() //Attacco, difesa e velocita
 	attacco = 0;
 	difesa = 0;
 	velocitaStat = 0;
-	int i;
-	i = personaggio;
-	if(i == 0)
+	if(personaggio == 0)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 1)
+		else if(personaggio == 1)
 		  {
 		  attacco += 0.2f;
 	  	  difesa += 0.4f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 2)
+		else if(personaggio == 2)
 		  {
 		  attacco += 0.5f;
 	  	  difesa += 0.1f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 3)
+		else if(personaggio == 3)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.5f;
 		  }
-		else if(i == 4)
+		else if(personaggio == 4)
 		  {
 		  attacco += 0.4f;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 5)
+		else if(personaggio == 5)
 		  {
 		  attacco += 0.5f;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 6)
+		else if(personaggio == 6)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.5f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 7)
+		else if(personaggio == 7)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.4f;
 		  velocitaStat += 0.2f;
 		  }
-		i = cappello;
-		if(i == 1)
+		if(cappello == 1)
 		  {
 		  attacco += 0.2f;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 2)
+		else if(cappello == 2)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.1f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 3)
+		else if(cappello == 3)
 		  {
 		  attacco += 0.2f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 4)
+		else if(cappello == 4)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 5)
+		else if(cappello == 5)
 		  {
 		  attacco += 0.4f;
 	  	  difesa += 0.1f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 6)
+		else if(cappello == 6)
 		  {
 		  attacco += 0;
 	  	  difesa += 0.5f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 7)
+		else if(cappello == 7)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.4f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 8)
+		else if(cappello == 8)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 9)
+		else if(cappello == 9)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0;
 		  }
-		else if(i == 10)
+		else if(cappello == 10)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.1f;
 		  velocitaStat += 0.4f;
 		  }
-		else if(i == 11)
+		else if(cappello == 11)
 		  {
 		  attacco += 0.5f;
 	  	  difesa += 0.1f;
 		  velocitaStat += 0;
 		  }
-		else if(i == 12)
+		else if(cappello == 12)
 		  {
 		  attacco += 0.3f;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.1f;
 		  }
-		else if(i == 13)
+		else if(cappello == 13)
 		  {
 		  attacco += 0;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 14)
+		else if(cappello == 14)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0;
 		  velocitaStat += 0.5f;
 		  }
-		else if(i == 15)
+		else if(cappello == 15)
 		  {
 		  attacco += 0;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.4f;
 		  }
-		else if(i == 16)
+		else if(cappello == 16)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.2f;
 		  velocitaStat += 0.3f;
 		  }
-		else if(i == 17)
+		else if(cappello == 17)
 		  {
 		  attacco += 0;
 	  	  difesa += 0.4f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 18)
+		else if(cappello == 18)
 		  {
 		  attacco += 0.1f;
 	  	  difesa += 0.3f;
 		  velocitaStat += 0.2f;
 		  }
-		else if(i == 19)
+		else if(cappello == 19)
 		  {
 		  attacco += 0.4f;
 	  	  difesa += 0;
