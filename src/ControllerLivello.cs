@@ -324,7 +324,7 @@ public class ControllerLivello : MonoBehaviour {
 			layout.color = new Color(layout.color.r, layout.color.g, layout.color.b, layout.color.a - Time.deltaTime * 4);
 		}
 		// The overlay is hidden once the fade has taken its alpha to 0 or below.
-		if(!(layout.color.a > 0) && layout.gameObject.activeSelf) {
+		if(layout.color.a <= 0 && layout.gameObject.activeSelf) {
 			layout.gameObject.SetActive(false);
 		}
 		

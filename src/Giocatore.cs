@@ -454,13 +454,13 @@ void Update ()
 
 	if(cpu && !controllerLivello.pausa && noInput == false) {
 
-		if(altroGiocatore.ghiacciato && !inPericolo && !attaccoCPU && !(Random.value > difficoltaCpu)) { attaccoCPU = true; } 
+		if(altroGiocatore.ghiacciato && !inPericolo && !attaccoCPU && Random.value <= difficoltaCpu) { attaccoCPU = true; } 
 		
 
 		timerComportamento -= Time.deltaTime;
 		if(inPericolo && attaccoCPU) { attaccoCPU = false; }
 		if(timerComportamento <= 0) {
-			if(!cercaBonusCPU && !inPericolo) { if(!(Random.value > difficoltaCpu)) { attaccoCPU = true; } else { attaccoCPU = false; } }
+			if(!cercaBonusCPU && !inPericolo) { if(Random.value <= difficoltaCpu) { attaccoCPU = true; } else { attaccoCPU = false; } }
 			timerComportamento = 3;
 		} 
 
@@ -497,7 +497,7 @@ void Update ()
 
 		if(cercaBonusCPU) { cercaBonusTimer += Time.deltaTime; }
 
-		if(cercaBonusCPU == true && fermo == true && !(timerFermo <= 3)) { cercaBonusCPU = false; }
+		if(cercaBonusCPU == true && fermo == true && timerFermo > 3) { cercaBonusCPU = false; }
 
 		if(controllerLivello.bonusAttivo == false && cercaBonusCPU == true) { cercaBonusCPU = false; }
 
@@ -506,7 +506,7 @@ void Update ()
 		if(cercaBonusCPU && bersaglioCPU.position != waypointBonus.position) { bersaglioCPU.position = waypointBonus.position; spostamentoCPU = true; attaccoCPU = false;}
 
 		if(cercaBonusCPU == false && inPericolo == false && bersaglioCPU.position != centro.transform.position) { 
-		if(!(Random.value > difficoltaCpu)) { attaccoCPU = true; }
+		if(Random.value <= difficoltaCpu) { attaccoCPU = true; }
 			bersaglioCPU.position = centro.transform.position; 
 		}
 		//SPARA SPARA SPARA GIOCA GIOCA SPARA
@@ -514,7 +514,7 @@ void Update ()
 			bool sparoOstacolo = Physics.Raycast(transform.position, altroGiocatore.gameObject.transform.position - transform.position, Vector3.Distance(transform.position, altroGiocatore.gameObject.transform.position) - 0.6f);
 			Debug.DrawRay(lanciatore.transform.position, altroGiocatore.gameObject.transform.position - lanciatore.transform.position);
 
-			if(!(timerSpeciale > 0) && sparatoCpu == false && sparoOstacolo == false) {
+			if(timerSpeciale <= 0 && sparatoCpu == false && sparoOstacolo == false) {
 				if(munizioneGhiaccio || munizioneMitraglia || munizioneMina || munizioneLaser || munizioneBomba) {
 					if(munizioneGhiaccio || munizioneLaser || munizioneMina) {
 						spostamentoCPU = false;
@@ -523,14 +523,14 @@ void Update ()
 						attaccoCPU = false;
 						StartCoroutine(CPU_Speciale());
 					}
-					if(munizioneBomba &&  !(distanzaAltro >= 7)) {
+					if(munizioneBomba &&  distanzaAltro < 7) {
 						spostamentoCPU = false;
 						mesh.transform.rotation = Quaternion.LookRotation(direzioneObj.transform.forward);
 						A = false;
 						attaccoCPU = false;
 						StartCoroutine(CPU_Speciale());
 					}
-					if(munizioneMitraglia && !(distanzaAltro >= 3)) {
+					if(munizioneMitraglia && distanzaAltro < 3) {
 						spostamentoCPU = false;
 						mesh.transform.rotation = Quaternion.LookRotation(direzioneObj.transform.forward);
 						A = false;
@@ -604,11 +604,11 @@ void Update ()
 	if(vita <= 0 && morto == false) { StartCoroutine(Morto()); }
 
 	//Timer invincibile
-	if(!(invincibileTimer < 0)) { invincibileTimer -= Time.deltaTime; }
+	if(invincibileTimer >= 0) { invincibileTimer -= Time.deltaTime; }
 
 	//Salto
-	if(canSalto && !(timerAria >= sogliaSalto) && saltato == false){
-		if(!(GetComponent<Rigidbody>().velocity.y >= 0.1f)) { 
+	if(canSalto && timerAria < sogliaSalto && saltato == false){
+		if(GetComponent<Rigidbody>().velocity.y < 0.1f) { 
 			if(Input.GetButtonDown("Jump")) {
 				Salto();
 			}
@@ -616,7 +616,7 @@ void Update ()
 	}
 
 	if(IsGrounded()) { 
-		if(!(timerAria <= 0)) { timerAria = 0; }
+		if(timerAria > 0) { timerAria = 0; }
 		if(saltato) {saltato = false;} 
 	} else {
 		timerAria += Time.deltaTime;
@@ -624,14 +624,14 @@ void Update ()
 
 	if(cpu && affoga) { if(spostamentoCPU == false) { spostamentoCPU = true;}
 		if(bersaglioCPU.position != waypointsSicuri[0].transform.position) { bersaglioCPU.position = waypointsSicuri[0].transform.position; }
-		if(!(Random.value > difficoltaCpu)) { CPU_Nuota(); }
+		if(Random.value <= difficoltaCpu) { CPU_Nuota(); }
 	}
 
-	if(cpu && inPericolo && !IsGrounded() && !(timerAria <= 0.15f) && !(Random.value > difficoltaCpu)) { 
+	if(cpu && inPericolo && !IsGrounded() && timerAria > 0.15f && Random.value <= difficoltaCpu) { 
 		StartCoroutine(CPU_Schiva());
 	}
 
-	if (!IsGrounded() && !(timerAria >= sogliaSalto) && !nascendo && !esploso && !saltato && !affoga && !immobile && !ghiacciato && !morto && Bgiu){ //Premi per schivata/salto
+	if (!IsGrounded() && timerAria < sogliaSalto && !nascendo && !esploso && !saltato && !affoga && !immobile && !ghiacciato && !morto && Bgiu){ //Premi per schivata/salto
 		int suono = Random.Range(0,3);
 	audio.clip = suoni[suono];
 	audio.Play();
@@ -675,7 +675,7 @@ void Update ()
 		}
 	}
 
-	if(!armaVuota && (munizioneBomba && timerArmaGhiaccio <= 0 || (munizioneLaser && timerArmaGhiaccio <= 0) || (munizioneGhiaccio && timerArmaGhiaccio <= 0) || (munizioneMina && timerArmaGhiaccio <= 0) || (munizioneMina && minaObj.activeSelf) || (munizioneMitraglia && !(timerArmaGhiaccio > 0))))
+	if(!armaVuota && (munizioneBomba && timerArmaGhiaccio <= 0 || (munizioneLaser && timerArmaGhiaccio <= 0) || (munizioneGhiaccio && timerArmaGhiaccio <= 0) || (munizioneMina && timerArmaGhiaccio <= 0) || (munizioneMina && minaObj.activeSelf) || (munizioneMitraglia && timerArmaGhiaccio <= 0)))
 	{
 		if(C && !immobile && !morto && !ghiacciato && IsGrounded() && !rallentato && !rallentatoSpecial) { 
 			if(rallentato) { rallentato = false;}
@@ -748,7 +748,7 @@ void Update ()
 
 	//Timer flash
 
-	if(!(timerFlash <= 0)) { timerFlash -= Time.deltaTime; }
+	if(timerFlash > 0) { timerFlash -= Time.deltaTime; }
 	if(timerFlash <= 0) { if(velocita != velocitaInizialeVera && rallentato == false && rallentatoSpecial == false) { velocita = velocitaIniziale; } if(velocitaInizialeVera != velocitaIniziale) { velocitaIniziale = velocitaInizialeVera; } if(velMax != velMaxIniziale) { velMax = velMaxIniziale; } if(flash) { flash = false; } }
 	if(flash) {  if(timerArma == timerArmaIniziale) { timerArma = timerArmaPotenziata; }
 	if(GetComponent<Rigidbody>().velocity.sqrMagnitude > 0.1f) {
@@ -956,7 +956,7 @@ public void OnCollisionEnter(Collision other)
 { 
 	if(esploso) {esploso = false;}
 
-	if(other.gameObject.tag == "Shuriken" && !(invincibileTimer > 0)) { ColpitoDaShuriken(other.gameObject); } //Viene colpito da shuriken
+	if(other.gameObject.tag == "Shuriken" && invincibileTimer <= 0) { ColpitoDaShuriken(other.gameObject); } //Viene colpito da shuriken
 
 }
 	
@@ -988,7 +988,7 @@ void OnTriggerStay (Collider other)  //Sono nella stanza
 	//Mare
 	
 	if (other.gameObject.tag == "MareDanni") { 
-		if(!(other.transform.position.y + 1 <= transform.position.y)){ Affoga(); }}
+		if(other.transform.position.y + 1 > transform.position.y){ Affoga(); }}
 	if (other.gameObject.tag == "MareDanni") { affoga = true; }
 
 	//Bersaglio cpu
@@ -1033,7 +1033,7 @@ void OnTriggerEnter (Collider other)
 	if(cpu) {
 		if(controllerLivello.controller) {if(other.gameObject.tag == "Munizione1_1") { 
 		if(controllerLivello.controller.round == -2 || controllerLivello.controller.round == -1) { 
-			if(!(Random.value > 0.5f)) { StartCoroutine(BalloonLungo("OUCH!", 60, 0.5f)); } else { StartCoroutine(BalloonLungo("AHI!", 60, 0.5f)); }
+			if(Random.value <= 0.5f) { StartCoroutine(BalloonLungo("OUCH!", 60, 0.5f)); } else { StartCoroutine(BalloonLungo("AHI!", 60, 0.5f)); }
 		}
 		}}
 
@@ -1069,7 +1069,7 @@ void OnTriggerEnter (Collider other)
 
 	//Spruzzi d'acqua da sx a dx
 	if (other.gameObject.tag == "MareDanni") { 
-	if(!(other.transform.position.y + 1 <= transform.position.y)){ bolle.particleSystem.emissionRate = 2; }}     //Mare
+	if(other.transform.position.y + 1 > transform.position.y){ bolle.particleSystem.emissionRate = 2; }}     //Mare
 	
 	if(other.gameObject.tag == "Acqua") { spruzzi[1].particleSystem.Play(); spruzzi[2].particleSystem.Play();
 			spruzzi[0].transform.position = new Vector3(transform.position.x, transform.position.y -0.25f, transform.position.z); spruzzi[0].SetActive(true); audio.clip = suoni[14]; audio.Play(); }
@@ -1417,13 +1417,13 @@ public void BonusAttivo(Transform dove)  //Comunica se c'è un bonus attivo
 {
     timerFermo = 0;
 	cercaBonusTimer = 0;
-	if(!(Random.value*0.5f > difficoltaCpu)) { cercaBonusCPU = true; }
+	if(Random.value*0.5f <= difficoltaCpu) { cercaBonusCPU = true; }
 	waypointBonus = dove;
 }
 
 public void Spinta() { //Dai una spinta all'avversario
 if(!controllerLivello.haCalciato) { controllerLivello.haCalciato = true; }
-if(!(Random.value > 0.5f)) { SuonaAltoparlante2(suoni[16]); } else { SuonaAltoparlante2(suoni[17]); }
+if(Random.value <= 0.5f) { SuonaAltoparlante2(suoni[16]); } else { SuonaAltoparlante2(suoni[17]); }
 	particleSpinta.transform.position = altroGiocatore.gameObject.transform.position;
 	particleSpinta.SetActive(true);
 	particleSpinta.particleSystem.Play();
@@ -1696,7 +1696,7 @@ public void ColpitoDaShuriken(GameObject shury) //Effetto shuriken
 	particleSpinta.transform.position = gameObject.transform.position;
 	particleSpinta.SetActive(true);
 	particleSpinta.particleSystem.Play();
-	if(!(Random.value > 0.5f)) { SuonaAltoparlante2(suoni[16]); } else { SuonaAltoparlante2(suoni[17]); }
+	if(Random.value <= 0.5f) { SuonaAltoparlante2(suoni[16]); } else { SuonaAltoparlante2(suoni[17]); }
 	gameObject.rigidbody.AddForce((this.transform.position - new Vector3(shury.transform.position.x, this.transform.position.y, shury.transform.position.z))*10);
 	mesh.transform.forward = this.transform.position - new Vector3(shury.transform.position.x, this.transform.position.y, shury.transform.position.z);
 	direzioneObj.transform.forward = mesh.transform.forward;

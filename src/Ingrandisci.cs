@@ -17,7 +17,7 @@ public class Ingrandisci : MonoBehaviour
 	{
 		
 		// Wraps the angle back to 0; the sine repeats, so the jump does not show.
-		if(!(gradi < 360))
+		if(gradi >= 360)
 		{
 			gradi = 0;
 		}//endif

@@ -25,7 +25,7 @@ public class IngrandisciText : MonoBehaviour
     public virtual void Update()
     {
 
-        if (!(gradi < 360))
+        if (gradi >= 360)
         {
             gradi = 0;
         }//endif

@@ -29,7 +29,7 @@ public class IngrandisciUI : MonoBehaviour
 
     public virtual void Update()
     {
-        if (!(gradi < 360))
+        if (gradi >= 360)
         {
             gradi = 0;
         }//endif

@@ -90,27 +90,27 @@ public class Laser : MonoBehaviour
         // Later entries override earlier ones, so an Attira object in range takes priority over
         // the opponent; once set, bersaglio keeps its value until another attractor comes in
         // range.
-        if (((attiratori.Length >= 1) && attiratori[0]) && !(distanze[0] >= distanzaTreshold))
+        if (((attiratori.Length >= 1) && attiratori[0]) && distanze[0] < distanzaTreshold)
         {
             bersaglio = attiratori[0];
         }//endif
-        if (((attiratori.Length >= 2) && attiratori[1]) && !(distanze[1] >= distanzaTreshold))
+        if (((attiratori.Length >= 2) && attiratori[1]) && distanze[1] < distanzaTreshold)
         {
             bersaglio = attiratori[1];
         }//endif
-        if (((attiratori.Length >= 3) && attiratori[2]) && !(distanze[2] >= distanzaTreshold))
+        if (((attiratori.Length >= 3) && attiratori[2]) && distanze[2] < distanzaTreshold)
         {
             bersaglio = attiratori[2];
         }//endif
-        if (((attiratori.Length >= 4) && attiratori[3]) && !(distanze[3] >= distanzaTreshold))
+        if (((attiratori.Length >= 4) && attiratori[3]) && distanze[3] < distanzaTreshold)
         {
             bersaglio = attiratori[3];
         }//endif
-        if (((attiratori.Length >= 5) && attiratori[4]) && !(distanze[4] >= distanzaTreshold))
+        if (((attiratori.Length >= 5) && attiratori[4]) && distanze[4] < distanzaTreshold)
         {
             bersaglio = attiratori[4];
         }//endif
-        if (((attiratori.Length >= 6) && attiratori[5]) && !(distanze[5] >= distanzaTreshold))
+        if (((attiratori.Length >= 6) && attiratori[5]) && distanze[5] < distanzaTreshold)
         {
             bersaglio = attiratori[5];
         }//endif
@@ -122,7 +122,7 @@ public class Laser : MonoBehaviour
             angle = Vector3.Angle(transform.forward, (new Vector3(bersaglio.transform.position.x, transform.position.y, bersaglio.transform.position.z) - transform.position).normalized);
             // Turns only when the target is near and within angleTreshold of the heading; with
             // damping 5 at 60 fps each frame covers about 8% of the remaining rotation.
-            if (!(distanza >= distanzaTreshold) && !(angle >= angleTreshold))
+            if (distanza < distanzaTreshold && angle < angleTreshold)
             {
                 Quaternion donde = Quaternion.LookRotation(new Vector3(bersaglio.transform.position.x, transform.position.y, bersaglio.transform.position.z) - transform.position);
                 transform.rotation = Quaternion.Slerp(transform.rotation, donde, damping * Time.deltaTime);
@@ -134,7 +134,7 @@ public class Laser : MonoBehaviour
     {
         // Pitch is forced back to zero after all updates, keeping the laser flat after a
         // reflection.
-        if (!(transform.localEulerAngles.x == 0))
+        if (transform.localEulerAngles.x != 0)
         {
             Vector3 angoli = transform.localEulerAngles;
             angoli.x = 0;
@@ -151,7 +151,7 @@ public class Laser : MonoBehaviour
     {
         // The push uses the incoming heading, since the reflection below changes forward
         // afterwards.
-        if (!(other.gameObject.rigidbody == null))
+        if (other.gameObject.rigidbody != null)
         {
             other.gameObject.rigidbody.AddForce(transform.forward * 300);
         }//endif

@@ -163,7 +163,7 @@ public class Pupazzo : MonoBehaviour {
       timerAnimazioni -= Time.deltaTime;
     // Fires once the countdown reaches zero or below. CambiaAnimazione clears the flag and
     // restarts the countdown at 5 s.
-    if(timerAnimazioni > 0 == false)
+    if(timerAnimazioni <= 0)
       cambiaAnimazione = true;
     if(cambiaAnimazione)
       CambiaAnimazione();
@@ -446,7 +446,7 @@ public class RotazioneOscilla : MonoBehaviour {
 
   public virtual void Update () {
     // The sine repeats every 360, so wrapping here keeps gradi small without a jump in the swing.
-    if(gradi < 360 == false)
+    if(gradi >= 360)
       gradi = 0;
     // Dividing by timeScale undoes the scaling already in deltaTime, so the swing keeps real-time
     // speed under slow motion. With velocita 90, gradi covers 360 in 4 s, one full swing of
@@ -468,7 +468,7 @@ public class ScenaPrecedente : MonoBehaviour {
 
     // Ignored while cInput is scanning, so pressing Escape during key remapping does not leave the
     // scene.
-    if(Input.GetKeyDown (KeyCode.Escape) && !string.IsNullOrEmpty(scenaPrecedente) && cInput.scanning != true)
+    if(Input.GetKeyDown (KeyCode.Escape) && !string.IsNullOrEmpty(scenaPrecedente) && !cInput.scanning)
       Application.LoadLevel(scenaPrecedente);
   }
 }
@@ -501,7 +501,7 @@ public class ScreenFader : MonoBehaviour {
     FadeToClear();
     // Lerp toward clear only approaches zero, so the fade ends below 5% alpha. With fadeSpeed 1.5
     // at 60 fps, alpha shrinks about 2.5% a frame and falls from 1 to 0.05 in about 2 s.
-    if(guiTexture.color.a > 0.05f == false) {
+    if(guiTexture.color.a <= 0.05f) {
       guiTexture.color = Color.clear;
       guiTexture.enabled = false;
       sceneStarting = false;
@@ -515,7 +515,7 @@ public class ScreenFader : MonoBehaviour {
   public virtual void EndScene () {
     guiTexture.enabled = true;
     FadeToBlack();
-    if(guiTexture.color.a < 0.95f == false)
+    if(guiTexture.color.a >= 0.95f)
       Application.LoadLevel(0);
   }
 }
@@ -560,10 +560,10 @@ public class Shuriken : MonoBehaviour {
   }
 
   public virtual void Update () {
-    if(delay < 0 == false)
+    if(delay >= 0)
       delay = delay - Time.deltaTime;
     // Respawns only once the shuriken is inactive and the delay has run out.
-    if(!shuriken.activeSelf && delay > 0 == false)
+    if(!shuriken.activeSelf && delay <= 0)
       Spawna();
   }
 

@@ -66,7 +66,7 @@ public class Munizioni1 : MonoBehaviour
     {
         // Counts up; the shot disables itself once it has lived longer than tempoVita.
         timerVita += Time.deltaTime;
-        if (!(timerVita <= tempoVita))
+        if (timerVita > tempoVita)
         {
             gameObject.SetActive(false);
         }//endif
@@ -96,27 +96,27 @@ public class Munizioni1 : MonoBehaviour
             distanze[5] = Vector3.Distance(attiratori[5].transform.position, transform.position);
         }//endif
         // Later entries win, so a nearby Attira object overrides the opponent.
-        if (((attiratori.Length >= 1) && attiratori[0]) && !(distanze[0] >= distanzaTreshold))
+        if (((attiratori.Length >= 1) && attiratori[0]) && distanze[0] < distanzaTreshold)
         {
             bersaglio = attiratori[0];
         }//endif
-        if (((attiratori.Length >= 2) && attiratori[1]) && !(distanze[1] >= distanzaTreshold))
+        if (((attiratori.Length >= 2) && attiratori[1]) && distanze[1] < distanzaTreshold)
         {
             bersaglio = attiratori[1];
         }//endif
-        if (((attiratori.Length >= 3) && attiratori[2]) && !(distanze[2] >= distanzaTreshold))
+        if (((attiratori.Length >= 3) && attiratori[2]) && distanze[2] < distanzaTreshold)
         {
             bersaglio = attiratori[2];
         }//endif
-        if (((attiratori.Length >= 4) && attiratori[3]) && !(distanze[3] >= distanzaTreshold))
+        if (((attiratori.Length >= 4) && attiratori[3]) && distanze[3] < distanzaTreshold)
         {
             bersaglio = attiratori[3];
         }//endif
-        if (((attiratori.Length >= 5) && attiratori[4]) && !(distanze[4] >= distanzaTreshold))
+        if (((attiratori.Length >= 5) && attiratori[4]) && distanze[4] < distanzaTreshold)
         {
             bersaglio = attiratori[4];
         }//endif
-        if (((attiratori.Length >= 6) && attiratori[5]) && !(distanze[5] >= distanzaTreshold))
+        if (((attiratori.Length >= 6) && attiratori[5]) && distanze[5] < distanzaTreshold)
         {
             bersaglio = attiratori[5];
         }//endif
@@ -128,7 +128,7 @@ public class Munizioni1 : MonoBehaviour
             // thresholds, by damping times deltaTime per frame.
             distanza = Vector3.Distance(new Vector3(bersaglio.transform.position.x, transform.position.y, bersaglio.transform.position.z), transform.position);
             angle = Vector3.Angle(transform.forward, (new Vector3(bersaglio.transform.position.x, transform.position.y, bersaglio.transform.position.z) - transform.position).normalized);
-            if (!(distanza >= distanzaTreshold) && !(angle >= angleTreshold))
+            if (distanza < distanzaTreshold && angle < angleTreshold)
             {
                 Quaternion donde = Quaternion.LookRotation(new Vector3(bersaglio.transform.position.x, transform.position.y, bersaglio.transform.position.z) - transform.position);
                 transform.rotation = Quaternion.Slerp(transform.rotation, donde, damping * Time.deltaTime);
@@ -138,7 +138,7 @@ public class Munizioni1 : MonoBehaviour
     /*Questa è la parte che applica la fisica all'impatto*/
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (!(other.gameObject.rigidbody == null))
+        if (other.gameObject.rigidbody != null)
         {
             // Any hit pushes a rigidbody along the shot's heading; the shot then disables itself,
             // which shows the splash.
