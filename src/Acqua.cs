@@ -19,8 +19,8 @@ public class Acqua : MonoBehaviour
 	{
 		// The splash sits at the entering object's x and z but on the top surface of this
 		// trigger's bounds.
-		var s = (GameObject) Instantiate( splash, new Vector3(other.transform.position.x,this.collider.bounds.max.y,other.transform.position.z), Quaternion.identity );
+		var spruzzo = (GameObject) Instantiate( splash, new Vector3(other.transform.position.x,this.collider.bounds.max.y,other.transform.position.z), Quaternion.identity );
 		// Each splash is destroyed after 0.8 seconds.
-		Destroy(s,0.8f);
+		Destroy(spruzzo,0.8f);
 	}
 }

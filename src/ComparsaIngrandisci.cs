@@ -14,14 +14,14 @@ public class ComparsaIngrandisci : MonoBehaviour
 		// Chosen axes are zeroed first, then grow to 1, ignoring time scale so it works while
 		// paused.
 		if(this.y){
-			Vector3 t = this.transform.localScale;
-			t.y = 0;
-			this.transform.localScale = t;
+			Vector3 scala = this.transform.localScale;
+			scala.y = 0;
+			this.transform.localScale = scala;
 		}
 		if(this.x){
-			Vector3 t = this.transform.localScale;
-			t.x = 0;
-			this.transform.localScale = t;
+			Vector3 scala = this.transform.localScale;
+			scala.x = 0;
+			this.transform.localScale = scala;
 		}
 		if(this.y && !this.x){
 			iTween.ScaleTo(this.gameObject,iTween.Hash("y",1,"time",this.tempo,"ignoreTimeScale",true));

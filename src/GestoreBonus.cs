@@ -18,11 +18,11 @@ public class GestoreBonus : MonoBehaviour {
 	{
 		controller = (Controller)GameObject.FindGameObjectWithTag("Controller").GetComponent(typeof(Controller));
 		// Values outside 0 to 17 match no branch and leave both texts unchanged.
-		int num = controller.questBonus;
+		int questBonus = controller.questBonus;
 
 		
 		
-		if(num==0)//30
+		if(questBonus==0)//30
 		{
 			// Only the exact string "Italian" selects Italian; any other language value shows
 			// English.
@@ -32,7 +32,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without shooting";
 			scrittaExp.text = "+30";
 		}
-		else if(num==1)//20
+		else if(questBonus==1)//20
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci senza schivare";
@@ -40,7 +40,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without dodging";
 			scrittaExp.text = "+20";
 		}
-		else if(num==2)//10
+		else if(questBonus==2)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci senza calciare";
@@ -48,7 +48,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without kicking";
 			scrittaExp.text = "+10";
 		}
-		else if(num==3)//10
+		else if(questBonus==3)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci senza armi speciali";
@@ -56,7 +56,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without special weapons";
 			scrittaExp.text = "+10";
 		}
-		else if(num==4)//20
+		else if(questBonus==4)//20
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci senza saltare";
@@ -64,7 +64,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without jumping";
 			scrittaExp.text = "+20";
 		}
-		else if(num==5)//20
+		else if(questBonus==5)//20
 		{
 			// Time-limit quests pay more the shorter the limit: 30 s gives +30, 60 s +20, 90 s
 			// +15, 120 s +10.
@@ -74,7 +74,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win within 60 seconds";
 			scrittaExp.text = "+20";
 		}
-		else if(num==6)//10
+		else if(questBonus==6)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci entro 120 secondi";
@@ -82,7 +82,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win within 120 seconds";
 			scrittaExp.text = "+10";
 		}
-		else if(num==7)//15
+		else if(questBonus==7)//15
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci senza cappello";
@@ -90,7 +90,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win without hat";
 			scrittaExp.text = "+15";
 		}
-		else if(num==8)//30
+		else if(questBonus==8)//30
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci entro 30 secondi";
@@ -98,7 +98,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win within 30 seconds";
 			scrittaExp.text = "+30";
 		}
-		else if(num==9)//15
+		else if(questBonus==9)//15
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci entro 90 secondi";
@@ -106,7 +106,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win within 90 seconds";
 			scrittaExp.text = "+15";
 		}
-		else if(num==10)//10
+		else if(questBonus==10)//10
 		{
 			// From 10 on, each quest requires winning with one specific character, always for +10;
 			// some names differ between the two languages.
@@ -116,7 +116,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using Roundude";
 			scrittaExp.text = "+10";
 		}
-		else if(num==11)//10
+		else if(questBonus==11)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando Beccaccio";
@@ -124,7 +124,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using BigBeak";
 			scrittaExp.text = "+10";
 		}
-		else if(num==12)//10
+		else if(questBonus==12)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando Baffalo";
@@ -132,7 +132,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using Baffalo";
 			scrittaExp.text = "+10";
 		}
-		else if(num==13)//10
+		else if(questBonus==13)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando Fantom";
@@ -140,7 +140,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using Phantom";
 			scrittaExp.text = "+10";
 		}
-		else if(num==14)//10
+		else if(questBonus==14)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando ChibiBot";
@@ -148,7 +148,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using ChibiBot";
 			scrittaExp.text = "+10";
 		}
-		else if(num==15)//10
+		else if(questBonus==15)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando OcchioRotto";
@@ -156,7 +156,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using PatchEye";
 			scrittaExp.text = "+10";
 		}
-		else if(num==16)//10
+		else if(questBonus==16)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando Lardoso";
@@ -164,7 +164,7 @@ public class GestoreBonus : MonoBehaviour {
 				scritta.text = "Win using Fatty";
 			scrittaExp.text = "+10";
 		}
-		else if(num==17)//10
+		else if(questBonus==17)//10
 		{
 			if(controller.lingua=="Italian")
 				scritta.text = "Vinci usando Vecchio Saggio";

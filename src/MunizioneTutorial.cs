@@ -21,7 +21,7 @@ public class MunizioneTutorial : MonoBehaviour
     {
         // Any trigger sends the shot back to its parent's position to fly again; only Player1 is
         // also returned to posizioneRinascita.
-        transform.position = transform.parent.transform.position;
+        transform.position = transform.parent.position;
         if (other.gameObject.tag == "Player1")
         {
             other.gameObject.transform.position = posizioneRinascita.position;
